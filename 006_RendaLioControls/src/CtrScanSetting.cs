@@ -43,7 +43,6 @@ namespace RendaLio.Controls
                 if (this.CtrScanSetting_rbtnTopBottomScan.Checked)
                     dest.ScanDirection = 0;
 
-                dest.ScanDpi = 1;
                 return dest;
             }
             set

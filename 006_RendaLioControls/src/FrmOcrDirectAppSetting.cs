@@ -70,9 +70,9 @@ namespace RendaLio.Controls
             AppConfigDataAccess.Save();
 
             // ScanColor 1 selects RGB; any other value falls back to grayscale.
-            AppGlobalVariable.UsbScan.RunCommand(AppConfigDataAccess.AppConfig.OcrDirectScanSetting.ScanColor == 1 ? MSDC_VENDOR_COMMAND_ENUM.COLOR_RGB : MSDC_VENDOR_COMMAND_ENUM.COLOR_GRAYSCALE);
+            AppGlobalVariable.UsbScan.RunCommand(AppConfigDataAccess.AppConfig.OcrDirectScanSetting.ScanColor == 1 ? MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_COLOR : MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GRAY);
             // ScanDpi 1 selects 200 dpi; any other value, including 0, selects 300 dpi.
-            AppGlobalVariable.UsbScan.RunCommand(AppConfigDataAccess.AppConfig.OcrDirectScanSetting.ScanDpi == 1 ? MSDC_VENDOR_COMMAND_ENUM.DPI_200 : MSDC_VENDOR_COMMAND_ENUM.DPI_300);
+            AppGlobalVariable.UsbScan.RunCommand(AppConfigDataAccess.AppConfig.OcrDirectScanSetting.ScanDpi == 1 ? MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_LOW : MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_HIGH);
             AppGlobalVariable.LeftRightScan = AppConfigDataAccess.AppConfig.OcrDirectScanSetting.ScanDirection == 1 ? true : false;
 
             DialogResult = DialogResult.OK;

@@ -54,8 +54,8 @@ namespace RendaLio.Controls
 
             // Same mapping as the recognition dialog: ScanColor 1 is RGB, anything else grayscale;
             // ScanDpi 1 is 200 dpi, anything else 300.
-            AppGlobalVariable.UsbScan.RunCommand(AppConfigDataAccess.AppConfig.PicDirectScanSetting.ScanColor == 1 ? MSDC_VENDOR_COMMAND_ENUM.COLOR_RGB : MSDC_VENDOR_COMMAND_ENUM.COLOR_GRAYSCALE);
-            AppGlobalVariable.UsbScan.RunCommand(AppConfigDataAccess.AppConfig.PicDirectScanSetting.ScanDpi == 1 ? MSDC_VENDOR_COMMAND_ENUM.DPI_200 : MSDC_VENDOR_COMMAND_ENUM.DPI_300);
+            AppGlobalVariable.UsbScan.RunCommand(AppConfigDataAccess.AppConfig.PicDirectScanSetting.ScanColor == 1 ? MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_COLOR : MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GRAY);
+            AppGlobalVariable.UsbScan.RunCommand(AppConfigDataAccess.AppConfig.PicDirectScanSetting.ScanDpi == 1 ? MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_LOW : MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_HIGH);
             // LeftRightScan is true only when ScanDirection is exactly 1.
             AppGlobalVariable.LeftRightScan = AppConfigDataAccess.AppConfig.PicDirectScanSetting.ScanDirection == 1 ? true : false;
 

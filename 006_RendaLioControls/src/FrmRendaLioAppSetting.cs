@@ -69,15 +69,15 @@ namespace RendaLio.Controls
             AppConfigDataAccess.Save();
 
             if (AppConfigDataAccess.AppConfig.RendaLioScanSetting.ScanColor == 1)
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_SET_COLORMODE_COLOR_SCAN);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_COLOR);
             else
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_SET_COLORMODE_GRAY_SCAN);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GRAY);
 
             // A quality of 1 sends the 300 DPI command; any other value sends 200 DPI.
             if (AppConfigDataAccess.AppConfig.RendaLioScanSetting.ScanDpi == 1)
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_SET_SCAN_300DPI);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_HIGH);
             else
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_SET_SCAN_200DPI);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_LOW);
 
             // The feed direction is not sent to the scanner. Only the global flag changes, and it
             // is true only for direction 1.

@@ -131,14 +131,14 @@ namespace RendaLio.Controls
 
             // A ScanColor of 1 selects colour scanning; any other value selects binary.
             if (AppConfigDataAccess.AppConfig.ScanAndOcrScanSetting.ScanColor == 1)
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.FI_COLORSCAN_CMD);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_COLOR);
             else
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.FI_BINARYSCAN_CMD);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GRAY);
             // A ScanDpi of 1 selects 200 dpi; any other value selects 300 dpi.
             if (AppConfigDataAccess.AppConfig.ScanAndOcrScanSetting.ScanDpi == 1)
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.FI_200D_CMD);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_LOW);
             else
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.FI_300D_CMD);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_HIGH);
             // Only a ScanDirection of 1 turns on left-right scanning.
             AppGlobalVariable.LeftRightScan = AppConfigDataAccess.AppConfig.ScanAndOcrScanSetting.ScanDirection == 1;
             DialogResult = DialogResult.OK;

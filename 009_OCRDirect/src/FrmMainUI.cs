@@ -68,21 +68,21 @@ namespace OCRDirect
             // A ScanColor of 1 selects colour; any other value selects grey.
             if (AppConfigDataAccess.AppConfig.OcrDirectScanSetting.ScanColor == 1)
             {
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_SCAN_COLOR_COLOR);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_COLOR);
             }
             else
             {
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_SCAN_COLOR_GRAY);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GRAY);
             }
 
             // A ScanDpi of 1 selects 200 dpi; any other value selects 300 dpi.
             if (AppConfigDataAccess.AppConfig.OcrDirectScanSetting.ScanDpi == 1)
             {
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_SCAN_200DPI);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_LOW);
             }
             else
             {
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_SCAN_300DPI);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_HIGH);
             }
 
             SetFREngineWorkPath();
@@ -427,7 +427,7 @@ namespace OCRDirect
                     if (AppGlobalVariable.UsbScan.GetDeviceState())
                     {
                         //0 正在提升钩子 | 1 正在投篮 | 2 等待开始退纸 | 3 正在退纸 | 4 结束退纸,马上等钩子落入位置
-                        if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.MSDC_IN_HOOK_UP)
+                        if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_IDEL)
                         {
                             // The hook rising after a scan means the page is finished. The last
                             // image read is handed to the UI thread once, then forgotten, so the
@@ -446,7 +446,7 @@ namespace OCRDirect
                             imgFinished = null;
                             Thread.Sleep(100);
                         }
-                        else if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.MSDC_IN_HOOK_DOWN)
+                        else if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_SCAN)
                         {
                             bgWorkScan.ReportProgress(0, "FrmMainUI_Title_Status_Scaning");
                             if (AppGlobalVariable.UsbScan.GetDeviceDataInfo())

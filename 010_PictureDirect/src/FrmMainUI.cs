@@ -61,20 +61,20 @@ namespace PictureDirect
             //图片彩色反显
             if (AppConfigDataAccess.AppConfig.PicDirectScanSetting.ScanColor == 1)
             {
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.COMMAND_UPPER_CANCEL_COLOR_INVERSE);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_COLOR);
             }
             else
             {
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.COMMAND_UPPER_SET_COLOR_INVERSE);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GRAY);
             }
             //图片设置成标准(600)
             if (AppConfigDataAccess.AppConfig.PicDirectScanSetting.ScanDpi == 1)
             {
-                bool result = AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.COMMAND_UPPER_SET_RESOLUTION_600);
+                bool result = AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_HIGH);
             }
             else
             {
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.COMMAND_UPPER_SET_RESOLUTION_600_CHANGE_TO_300);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_LOW);
             }
 
         }
@@ -258,7 +258,7 @@ namespace PictureDirect
                         Application.DoEvents();
                         continue;
                     }
-                    if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.COMMAND_READY)
+                    if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_IDEL)
                     {
                         if (frontBmp != null)
                         {
@@ -275,7 +275,7 @@ namespace PictureDirect
                         continue;
                     }
 
-                    if (AppGlobalVariable.UsbScan.Status != MSDC_VENDOR_STATE_ENUM.COMMAND_SCAN_OVER)
+                    if (AppGlobalVariable.UsbScan.Status != MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_SCAN)
                     {
                         Application.DoEvents();
                         continue;
@@ -289,7 +289,7 @@ namespace PictureDirect
                     }
                     // When the data status is already STATE_OVER, the loop polls again without
                     // reading, waiting for the device to reach COMMAND_READY.
-                    if (AppGlobalVariable.UsbScan.DataInfo.Status == MSDC_VENDOR_DATA_STATUS_ENUM.STATE_OVER)
+                    if (AppGlobalVariable.UsbScan.DataInfo.Status == MSDC_VENDOR_DATA_STATUS_ENUM.MSDC_VENDOR_DATA_STATUS_NOT_READY)
                     {
                         continue;
                     }

@@ -65,19 +65,19 @@ namespace ScannOCR
             AppConfigDataAccess.Save();
             if (AppConfigDataAccess.AppConfig.ScanAndOcrScanSetting.ScanColor == AppConfigScannerScanColor.灰度扫描)
             {
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.灰色扫描);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GRAY);
             }
             else
             {
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.彩色扫描);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_COLOR);
             }
             if (AppConfigDataAccess.AppConfig.ScanAndOcrScanSetting.ScanDpi == AppConfigScannerScanDpi.高DPI扫描)
             {
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.最高DPI);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_HIGH);
             }
             else
             {
-                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.最低DPI);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_LOW);
             }
             frHelper = new FrEngineHelper();
             frHelper.OnProcessedPercentage += new FrEngineHelper.ProcessedPercentageHandle(FrEngineHelper_OnProcessedPercentage);
@@ -144,7 +144,7 @@ namespace ScannOCR
                 {
                     if (AppGlobalVariable.UsbScan.GetDeviceState() == true)
                     {
-                        if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.未准备好)
+                        if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_IDEL)
                         {
                             // Forgets the previous frame while the device is not ready, so the
                             // next read starts without it.
@@ -152,18 +152,18 @@ namespace ScannOCR
                             bgWork.ReportProgress(0, AppGlobalVariable.Language.FindText("Title_Scan_Device_State_0"));
                             System.Threading.Thread.Sleep(100);
                         }
-                        else if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.准备好)
+                        else if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_SCAN)
                         {
                             if (AppGlobalVariable.UsbScan.GetDeviceDataInfo() == true)
                             {
-                                if (AppGlobalVariable.UsbScan.DataInfo.Status == MSDC_VENDOR_DATA_STATUS_ENUM.空闲)
+                                if (AppGlobalVariable.UsbScan.DataInfo.Status == MSDC_VENDOR_DATA_STATUS_ENUM.MSDC_VENDOR_DATA_STATUS_NOT_READY)
                                 {
                                     bgWork.ReportProgress(0, AppGlobalVariable.Language.FindText("Title_Scan_Device_State_1"));
                                     // An idle device skips the read and the DoEvents call, and
                                     // polls again straight away.
                                     continue;
                                 }
-                                else if (AppGlobalVariable.UsbScan.DataInfo.Status == MSDC_VENDOR_DATA_STATUS_ENUM.忙碌)
+                                else if (AppGlobalVariable.UsbScan.DataInfo.Status == MSDC_VENDOR_DATA_STATUS_ENUM.MSDC_VENDOR_DATA_STATUS_READY)
                                 {
                                     bgWork.ReportProgress(0, AppGlobalVariable.Language.FindText("Title_Scan_Device_State_2"));
                                 }

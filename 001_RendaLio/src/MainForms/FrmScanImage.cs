@@ -108,7 +108,7 @@ namespace RendaLio.MainForms
                 {
                     if (AppGlobalVariable.UsbScan.GetDeviceState() == true)
                     {
-                        if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.PLUG_OUT)
+                        if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_IDEL)
                         {
                             // After unplugging, the previous bitmap is no longer passed to
                             // ReadScanImageData, so the next read starts without it.
@@ -116,17 +116,17 @@ namespace RendaLio.MainForms
                             bgWork.ReportProgress(0, AppGlobalVariable.Language.FindText("Title_Scan_Device_State_0"));
                             Thread.Sleep(100);
                         }
-                        else if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.PLUG_IN
+                        else if (AppGlobalVariable.UsbScan.Status == MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_SCAN
                             && AppGlobalVariable.UsbScan.GetDeviceDataInfo() == true)
                         {
-                            if (AppGlobalVariable.UsbScan.DataInfo.Status == MSDC_VENDOR_DATA_STATUS_ENUM.PAPER_MISS)
+                            if (AppGlobalVariable.UsbScan.DataInfo.Status == MSDC_VENDOR_DATA_STATUS_ENUM.MSDC_VENDOR_DATA_STATUS_NOT_READY)
                             {
                                 bgWork.ReportProgress(0, AppGlobalVariable.Language.FindText("Title_Scan_Device_State_1"));
                                 // Skips the read and the DoEvents call below and polls again at
                                 // once, with no sleep.
                                 continue;
                             }
-                            else if (AppGlobalVariable.UsbScan.DataInfo.Status == MSDC_VENDOR_DATA_STATUS_ENUM.PAPER_IN_PREREADY)
+                            else if (AppGlobalVariable.UsbScan.DataInfo.Status == MSDC_VENDOR_DATA_STATUS_ENUM.MSDC_VENDOR_DATA_STATUS_READY)
                             {
                                 bgWork.ReportProgress(0, AppGlobalVariable.Language.FindText("Title_Scan_Device_State_2"));
                             }

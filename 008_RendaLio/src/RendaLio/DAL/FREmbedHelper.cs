@@ -278,11 +278,11 @@ namespace RendaLio.DAL
                                                              this.callBack);
                 errorMessage = string.Empty;
 
-                if (errorCode == DATA.FINE_ERROR_CODE.FEC_USER_STOP)
+                if (errorCode == DATA.FINE_ERROR_CODE.FINE_ERR_TERMINATED_BY_CALLBACK)
                 {
                     errorMessage = "User manually stop ...";
                 }
-                else if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+                else if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
                 {
                     errorMessage = string.Format("Error {0}: {1}", errorCode.ToString(), this.GetLastErrorMessage());
                 }
@@ -337,11 +337,11 @@ namespace RendaLio.DAL
                                                                   this.callBack);
                 errorMessage = string.Empty;
 
-                if (errorCode == DATA.FINE_ERROR_CODE.FEC_USER_STOP)
+                if (errorCode == DATA.FINE_ERROR_CODE.FINE_ERR_TERMINATED_BY_CALLBACK)
                 {
                     errorMessage = "User manually stop ...";
                 }
-                else if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+                else if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
                 {
                     errorMessage = string.Format("Error {0}: {1}", errorCode.ToString(), this.GetLastErrorMessage());
                 }
@@ -425,11 +425,11 @@ namespace RendaLio.DAL
                                                             this.callBack);
                 errorMessage = string.Empty;
 
-                if (errorCode == DATA.FINE_ERROR_CODE.FEC_USER_STOP)
+                if (errorCode == DATA.FINE_ERROR_CODE.FINE_ERR_TERMINATED_BY_CALLBACK)
                 {
                     errorMessage = "User manually stop ...";
                 }
-                else if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+                else if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
                 {
                     errorMessage = string.Format("Error {0}: {1}", errorCode.ToString(), this.GetLastErrorMessage());
                 }
@@ -736,11 +736,11 @@ namespace RendaLio.DAL
                                                                    this.callBack);
                 errorMessage = string.Empty;
 
-                if (errorCode == DATA.FINE_ERROR_CODE.FEC_USER_STOP)
+                if (errorCode == DATA.FINE_ERROR_CODE.FINE_ERR_TERMINATED_BY_CALLBACK)
                 {
                     errorMessage = "User manually stop ...";
                 }
-                else if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+                else if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
                 {
                     errorMessage = string.Format("Error {0}: {1}", errorCode.ToString(), this.GetLastErrorMessage());
                 }
@@ -825,11 +825,11 @@ namespace RendaLio.DAL
                                                                            this.callBack);
                 errorMessage = string.Empty;
 
-                if (errorCode == DATA.FINE_ERROR_CODE.FEC_USER_STOP)
+                if (errorCode == DATA.FINE_ERROR_CODE.FINE_ERR_TERMINATED_BY_CALLBACK)
                 {
                     errorMessage = "User manually stop ...";
                 }
-                else if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+                else if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
                 {
                     errorMessage = string.Format("Error {0}: {1}", errorCode.ToString(), this.GetLastErrorMessage());
                 }
@@ -907,11 +907,11 @@ namespace RendaLio.DAL
                                                                            this.callBack);
                 errorMessage = string.Empty;
 
-                if (errorCode == DATA.FINE_ERROR_CODE.FEC_USER_STOP)
+                if (errorCode == DATA.FINE_ERROR_CODE.FINE_ERR_TERMINATED_BY_CALLBACK)
                 {
                     errorMessage = "User manually stop ...";
                 }
-                else if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+                else if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
                 {
                     errorMessage = string.Format("Error {0}: {1}", errorCode.ToString(), this.GetLastErrorMessage());
                 }
@@ -989,11 +989,11 @@ namespace RendaLio.DAL
                                                                            this.callBack);
                 errorMessage = string.Empty;
 
-                if (errorCode == DATA.FINE_ERROR_CODE.FEC_USER_STOP)
+                if (errorCode == DATA.FINE_ERROR_CODE.FINE_ERR_TERMINATED_BY_CALLBACK)
                 {
                     errorMessage = "User manually stop ...";
                 }
-                else if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+                else if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
                 {
                     errorMessage = string.Format("Error {0}: {1}", errorCode.ToString(), this.GetLastErrorMessage());
                 }
@@ -1035,7 +1035,7 @@ namespace RendaLio.DAL
             try
             {
                 DATA.FINE_ERROR_CODE errorCode = FineGetLastErrorMessage(out logBuffer);
-                if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+                if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
                 {
                     return "Get Last Error Message Error: " + errorCode.ToString();
                 }
@@ -1062,7 +1062,7 @@ namespace RendaLio.DAL
         {
             IntPtr ptr = IntPtr.Zero;
             DATA.FINE_ERROR_CODE errorCode = FineAllocMemory(size, out ptr);
-            if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+            if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
             {
                 string errorMessage = string.Format("Error {0}: {1}", errorCode.ToString(), GetLastErrorMessage());
                 throw new Exception(errorMessage);
@@ -1084,7 +1084,7 @@ namespace RendaLio.DAL
             try
             {
                 DATA.FINE_ERROR_CODE errorCode = FineFreeMemory(ptr);
-                if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+                if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
                 {
                     string errorMessage = string.Format("ABBYY OCR Engine Error {0}: {1}",
                                                         errorCode.ToString(),
@@ -1105,7 +1105,7 @@ namespace RendaLio.DAL
         public void Initialize()
         {
             DATA.FINE_ERROR_CODE errorCode = FineInitialize(IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
-            if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+            if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
             {
                 string errorMessage = string.Format("Error {0}: {1}", errorCode.ToString(), GetLastErrorMessage());
                 throw new Exception(errorMessage);
@@ -1118,7 +1118,7 @@ namespace RendaLio.DAL
         public void AddCustomerKey()
         {
             DATA.FINE_ERROR_CODE errorCode = FineAddCustomerKey("");
-            if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+            if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
             {
                 string errorMessage = string.Format("Error {0}: {1}", errorCode.ToString(), GetLastErrorMessage());
                 throw new Exception(errorMessage);
@@ -1133,7 +1133,7 @@ namespace RendaLio.DAL
         public void Deinitialize()
         {
             DATA.FINE_ERROR_CODE errorCode = FineDeinitialize();
-            if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+            if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
             {
                 string errorMessage = string.Format("Error {0}: {1}", errorCode.ToString(), GetLastErrorMessage());
                 throw new Exception(errorMessage);
@@ -1166,7 +1166,7 @@ namespace RendaLio.DAL
             {
 
                 DATA.FINE_ERROR_CODE errorCode = FineGetLicenseInfo(out licenseInfo);
-                if (errorCode != DATA.FINE_ERROR_CODE.FEC_NONE)
+                if (errorCode != DATA.FINE_ERROR_CODE.FINE_ERR_NO_ERROR)
                 {
                     string errorMessage = string.Format("Error {0}: {1}", errorCode.ToString(), GetLastErrorMessage());
                     throw new Exception(errorMessage);
@@ -1662,7 +1662,7 @@ namespace RendaLio.DAL
             string logMsg = string.Empty;
             // warningData is read as a UTF-16 string only when a warning is present. With FWC_NONE
             // the pointer is not touched.
-            if (warning != DATA.FINE_WARNING_CODE.FWC_NONE)
+            if (warning != DATA.FINE_WARNING_CODE.FINE_WARN_NO_WARNING)
             {
                 logMsg = warning.ToString() + ": " + Marshal.PtrToStringUni(warningData);
             }

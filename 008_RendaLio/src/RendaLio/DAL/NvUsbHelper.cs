@@ -96,7 +96,7 @@ namespace RendaLio.DAL
 
             string ver = "YYYY/MM/DD HH:MM V  ";
             IntPtr ptr = Marshal.StringToHGlobalAnsi(ver.PadRight(size));
-            NvUSB_VenderCmd_GetData(hDevice, (byte)MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GET_VERSION, ptr, size);
+            NvUSB_VenderCmd_GetData(hDevice, (byte)MSDC_VENDOR_GET_ENUM.MSDC_VENDOR_GET_VERSION, ptr, size);
 
             // Reads up to the first zero byte, so a reply shorter than 22 bytes is cut at its
             // terminator; the return value of the native call is ignored, so a failed read returns
@@ -113,7 +113,7 @@ namespace RendaLio.DAL
             IntPtr ptrData = AllocMemory(size);
             // The success flag is ignored; on failure the result is whatever the freshly allocated
             // memory held.
-            NvUSB_VenderCmd_GetData(hDevice, (byte)MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GET_VERIFY_DATA, ptrData, size);
+            NvUSB_VenderCmd_GetData(hDevice, (byte)MSDC_VENDOR_GET_ENUM.MSDC_VENDOR_GET_VERIFY_DATA, ptrData, size);
             int verify = Marshal.ReadInt32(ptrData);
             FreeMemory(ptrData);
             return verify;
@@ -124,7 +124,7 @@ namespace RendaLio.DAL
             int size = 4;
             IntPtr ptrData = AllocMemory(size);
             Marshal.WriteInt32(ptrData, veirfyData);
-            Boolean result = NvUSB_VenderCmd_SetData(hDevice, (byte)MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_SET_VERIFY, ptrData, size);
+            Boolean result = NvUSB_VenderCmd_SetData(hDevice, (byte)MSDC_VENDOR_SET_ENUM.MSDC_VENDOR_SET_VERIFY_DATA, ptrData, size);
             FreeMemory(ptrData);
             return result;
         }
@@ -133,7 +133,7 @@ namespace RendaLio.DAL
         {
             int size = 4;
             IntPtr ptrData = AllocMemory(size);
-            Boolean result = NvUSB_VenderCmd_GetData(hDevice, (byte)MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GET_STATUS, ptrData, size);
+            Boolean result = NvUSB_VenderCmd_GetData(hDevice, (byte)MSDC_VENDOR_GET_ENUM.MSDC_VENDOR_GET_STATE, ptrData, size);
             // The status is stored even when the call fails, so Status can then hold an undefined
             // enum value.
             this.currentStatus = (MSDC_VENDOR_STATE_ENUM)Marshal.ReadInt32(ptrData);
@@ -149,7 +149,7 @@ namespace RendaLio.DAL
             // the marshaler release any references held by memory it treats as an existing struct,
             // though AllocHGlobal memory starts undefined.
             Marshal.StructureToPtr(currentDataInfo, ptrData, true);
-            Boolean result = NvUSB_VenderCmd_GetData(hDevice, (byte)MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GET_DATAINFO, ptrData, size);
+            Boolean result = NvUSB_VenderCmd_GetData(hDevice, (byte)MSDC_VENDOR_GET_ENUM.MSDC_VENDOR_GET_DATA_INFO, ptrData, size);
             // The struct is read back even if the call failed, replacing DataInfo with whatever is
             // in the buffer.
             this.currentDataInfo = (MSDC_VENDOR_DATAINFO_STRUCT)Marshal.PtrToStructure(ptrData, typeof(MSDC_VENDOR_DATAINFO_STRUCT));
@@ -164,7 +164,7 @@ namespace RendaLio.DAL
             // The command code travels as a 4-byte payload of the SET_COMMAND vendor request, not
             // as the request code itself.
             Marshal.WriteInt32(ptrData, (int)command);
-            Boolean result = NvUSB_VenderCmd_SetData(hDevice, (byte)MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_SET_COMMAND, ptrData, size);
+            Boolean result = NvUSB_VenderCmd_SetData(hDevice, (byte)MSDC_VENDOR_SET_ENUM.MSDC_VENDOR_SET_COMMAND, ptrData, size);
             FreeMemory(ptrData);
             return result;
         }
@@ -197,7 +197,7 @@ namespace RendaLio.DAL
             bool isNeedCal = false;
             if (GetDeviceState())
             {
-                if (currentStatus == MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_CALI 
+                if (currentStatus == MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_NOT_CAL 
                     || currentStatus == MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_COVER_OPEN 
                     || currentStatus == MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_COVER_OPEN_PENDING)
                 {
@@ -221,7 +221,7 @@ namespace RendaLio.DAL
             {
                 if (GetDeviceState())
                 {
-                    if (currentStatus == MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_READY)
+                    if (currentStatus == MSDC_VENDOR_STATE_ENUM.MSDC_VENDOR_STATE_IDEL)
                     {
                         int randomVerifyData = new Random().Next();
                         SetVerifyData(randomVerifyData);
@@ -274,7 +274,7 @@ namespace RendaLio.DAL
                 // Device memory holds Width×Height bytes for gray or three planes of that size for
                 // 24-bit color; e.g. 1000×600 color reads 1,800,000 bytes.
                 int bufferSize = this.currentDataInfo.Width * this.currentDataInfo.Height;
-                if (this.currentDataInfo.Color == MSDC_VENDOR_COLOR_ENUM.MSDC_VENDOR_COLOR_24BIT)
+                if (this.currentDataInfo.Color == MSDC_VENDOR_COLOR_ENUM.MSDC_VENDOR_COLOR_COLOR)
                 {
                     bufferSize *= 3;
                 }
@@ -324,7 +324,7 @@ namespace RendaLio.DAL
                         endSourceY = this.currentDataInfo.CropYEnd + 1;
                     }
 
-                    if (this.currentDataInfo.Color == MSDC_VENDOR_COLOR_ENUM.MSDC_VENDOR_COLOR_24BIT)
+                    if (this.currentDataInfo.Color == MSDC_VENDOR_COLOR_ENUM.MSDC_VENDOR_COLOR_COLOR)
                     {
                         // Color data is planar per row: each source row holds Width bytes of one
                         // channel, then the second, then the third, so row y starts at y×3×Width.
@@ -389,7 +389,7 @@ namespace RendaLio.DAL
             try
             {
                 int bufferSize = this.currentDataInfo.Width * this.currentDataInfo.Height;
-                if (this.currentDataInfo.Color == MSDC_VENDOR_COLOR_ENUM.MSDC_VENDOR_COLOR_24BIT)
+                if (this.currentDataInfo.Color == MSDC_VENDOR_COLOR_ENUM.MSDC_VENDOR_COLOR_COLOR)
                 {
                     bufferSize *= 3;
                 }
@@ -415,7 +415,7 @@ namespace RendaLio.DAL
                     int desIndex = 0;
                     int sourceIndex = 0;
 
-                    if (this.currentDataInfo.Color == MSDC_VENDOR_COLOR_ENUM.MSDC_VENDOR_COLOR_24BIT)
+                    if (this.currentDataInfo.Color == MSDC_VENDOR_COLOR_ENUM.MSDC_VENDOR_COLOR_COLOR)
                     {
                         int sourceDoubleWidth = width + width;
 

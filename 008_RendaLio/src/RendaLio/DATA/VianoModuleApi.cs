@@ -15,6 +15,8 @@ namespace RendaLio.DATA
         MSDC_VENDOR_STATE_AUTOCAL = 2,
         MSDC_VENDOR_STATE_AUTOCAL_MOVE = 3,
         MSDC_VENDOR_STATE_NOT_CAL = 4,
+        MSDC_VENDOR_STATE_COVER_OPEN = 5,
+        MSDC_VENDOR_STATE_COVER_OPEN_PENDING = 6,
     }
 
     /// <summary>
@@ -25,6 +27,7 @@ namespace RendaLio.DATA
         MSDC_VENDOR_DATA_STATUS_NOT_READY = 0,
         MSDC_VENDOR_DATA_STATUS_READY = 1,
         MSDC_VENDOR_DATA_STATUS_OVERSPEED = 2,
+        MSDC_VENDOR_DATA_CROP = 3,
     }
 
     /// <summary>
