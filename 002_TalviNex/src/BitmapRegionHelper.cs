@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;//用于Imaging.BitmapData
 using System.Runtime.InteropServices;//用于Marshal.Copy
 
-namespace TalviNex
+namespace RendaLio.DAL
 {
     public class BitmapRegionHelper
     {// 存在一个描述： 内存从低地址到高地址按byte(8bit)分别表示BGRA中的B;G;R;A
