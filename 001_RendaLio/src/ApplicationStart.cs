@@ -9,10 +9,6 @@ using System.Runtime.InteropServices;
 
 using RendaLio.DAL;
 using RendaLio.MainForms;
-using RendaLio.BusinessForms;
-using RendaLio.BrowserForms;
-using RendaLio.SystemManagForms;
-using RendaLio.AssistantForms;
 using RendaLio.Properties;
 
 namespace RendaLio
