@@ -155,14 +155,14 @@ namespace FREngine
                             w.WriteStartElement("", "Workbook", ss);
                             w.WriteAttributeString("xmlns", "ss", null, ss);
                             w.WriteStartElement("", "Worksheet", ss);
-                            w.WriteAttributeString("Name", ss, "Sheet1");
+                            w.WriteAttributeString("ss", "Name", ss, "Sheet1");
                             w.WriteStartElement("", "Table", ss);
                             foreach (string line in lines)
                             {
                                 w.WriteStartElement("", "Row", ss);
                                 w.WriteStartElement("", "Cell", ss);
                                 w.WriteStartElement("", "Data", ss);
-                                w.WriteAttributeString("Type", ss, "String");
+                                w.WriteAttributeString("ss", "Type", ss, "String");
                                 w.WriteString(line);
                                 w.WriteEndElement();
                                 w.WriteEndElement();
