@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using RendaLio.DAL;
+using RendaLio.DATA;
+using Xunit;
+
+namespace RendaLio.Tests
+{
+    /// <summary>FREmbedHelper over the OCR engine stand-in (tesseract), behind the test's own grant.</summary>
+    public class FREmbedHelperTests
+    {
+        private static readonly string[] CardLines = { "John Smith", "Acme Widgets Inc.", "Phone: +1 555 0100", "john.smith@acme.com" };
+
+        private static Bitmap DrawCard()
+        {
+            Bitmap card = new Bitmap(1000, 400, PixelFormat.Format24bppRgb);
+            card.SetResolution(300, 300);
+            using (Graphics g = Graphics.FromImage(card))
+            using (Font font = new Font(FontFamily.GenericSansSerif, 40, GraphicsUnit.Pixel))
+            {
+                g.Clear(Color.White);
+                for (int i = 0; i < CardLines.Length; i++)
+                {
+                    g.DrawString(CardLines[i], font, Brushes.Black, 40, 40 + i * 80);
+                }
+            }
+            return card;
+        }
+
+        private static FREmbedHelper NewHelper()
+        {
+            TestLicence.GrantEmbeddedEngine();
+            return new FREmbedHelper();
+        }
+
+        [Fact]
+        public void ConstructorRefusesWithoutTheGrant()
+        {
+            string error = TestLicence.RefusalWithoutGrant;
+            Assert.NotNull(error);
+            Assert.Contains("FINE_ERR_LICENSE_ERROR", error);
+            Assert.Contains("no licence", error);
+        }
+
+        [Fact]
+        public void RecognizeBusinessCardTypesTheDrawnFields()
+        {
+            string error;
+            using (Bitmap card = DrawCard())
+            {
+                BusinessCardInfo info = NewHelper().RecognizeBusinessCard(
+                    new RecognizeCardEntity { CardImage = card, TLanguage = TLanguageID.LID_English }, out error);
+                Assert.Equal(string.Empty, error);
+                Assert.Equal("John Smith", info.Name.Trim());
+                Assert.Equal("Acme Widgets Inc.", info.Company.Trim());
+                Assert.Equal("+1 555 0100", info.Phone.Trim());
+                Assert.Equal("john.smith@acme.com", info.Email.Trim());
+            }
+        }
+
+        [Fact]
+        public void GetTextLinesAndRecognizeImageReadTheDrawnLines()
+        {
+            string error;
+            FREmbedHelper helper = NewHelper();
+            using (Bitmap card = DrawCard())
+            {
+                IList<Rectangle> lines = helper.GetTextLines(card, out error);
+                Assert.Equal(string.Empty, error);
+                Assert.Equal(CardLines.Length, lines.Count);
+                Assert.InRange(lines[1].Top, 100, 180);
+
+                string text = helper.RecognizeImage(card, out error);
+                Assert.Equal(string.Empty, error);
+                foreach (string line in CardLines)
+                {
+                    Assert.Contains(line, text);
+                }
+            }
+        }
+
+        [Fact]
+        public void PreprocessImageReturnsACleanedCopyOfTheSameSize()
+        {
+            string error;
+            using (Bitmap card = DrawCard())
+            using (Bitmap cleaned = NewHelper().PreprocessImage(card, out error))
+            {
+                Assert.Equal(string.Empty, error);
+                Assert.Equal(card.Size, cleaned.Size);
+                Assert.Equal(PixelFormat.Format24bppRgb, cleaned.PixelFormat);
+                Assert.Equal(Color.FromArgb(255, 255, 255).ToArgb(), cleaned.GetPixel(5, 5).ToArgb());
+            }
+        }
+    }
+}
