@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using RendaLio.Controls;
 using RendaLio.DAL;
 using RendaLio.DATA;
 using RendaLio.MainForms;
@@ -17,7 +20,7 @@ namespace RendaLio.Tests
     {
         private readonly string folder;
         private FrmMainUI mainUI;
-        private Timer answerTimer;
+        private System.Windows.Forms.Timer answerTimer;
 
         public RendaLioTests()
         {
@@ -43,7 +46,7 @@ namespace RendaLio.Tests
         public void Dispose()
         {
             if (answerTimer != null) answerTimer.Dispose();
-            if (mainUI != null) mainUI.Dispose();
+            if (mainUI != null) mainUI.Close();
         }
 
         private static object Member(object owner, string name)
@@ -81,7 +84,7 @@ namespace RendaLio.Tests
         /// <summary>Answers each modal window that opens with the given action.</summary>
         private void Answer(Action<Form> answer)
         {
-            answerTimer = new Timer { Interval = 100 };
+            answerTimer = new System.Windows.Forms.Timer { Interval = 100 };
             answerTimer.Tick += (s, e) =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
@@ -212,6 +215,68 @@ namespace RendaLio.Tests
             Assert.Equal(new[] { "Bob Wu" }, ListedNames());
             Assert.Equal(1, CardDataAccess.GetAllCardCount());
             Assert.False(File.Exists(AppGlobalVariable.GetImagePath("Ann Lee.bmp")));
+        }
+    
+        [Fact]
+        public void AnOpenedCardImageIsRecognisedIntoANewCardThatIsSavedAndListed()
+        {
+            TestLicence.GrantEmbeddedEngine();
+            AppGlobalVariable.ABBYY = new FREmbedHelper();
+            string imageFile = Path.Combine(folder, "card.png");
+            using (Bitmap card = new Bitmap(1000, 320, PixelFormat.Format24bppRgb))
+            {
+                card.SetResolution(300, 300);
+                using (Graphics g = Graphics.FromImage(card))
+                using (Font font = new Font(FontFamily.GenericSansSerif, 40, GraphicsUnit.Pixel))
+                {
+                    g.Clear(Color.White);
+                    g.DrawString("John Smith\nAcme Widgets Inc.\nPhone: +1 555 0100\njohn.smith@acme.com", font, Brushes.Black, 40, 20, new StringFormat { LineAlignment = StringAlignment.Near });
+                }
+                card.Save(imageFile, ImageFormat.Png);
+            }
+            OpenMainUI();
+
+            bool opening = false;
+            Answer(form =>
+            {
+                FileDialog dialog = Member(form, "owner") as FileDialog;
+                if (dialog != null)
+                {
+                    // Mono's file dialog: the name typed in and Open clicked.
+                    BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = imageFile;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick();
+                }
+                else if (form is FrmScanImage && ((ImageCanvas)Member(form, "picImage")).Image != null)
+                {
+                    Click(form, "FrmScanImage_tsbtnSave");
+                }
+                else if (form is FrmScanImage && !opening)
+                {
+                    // The file dialog is modal too: opened from the message loop, not inside this tick.
+                    opening = true;
+                    form.BeginInvoke(new MethodInvoker(() => Click(form, "FrmScanImage_tsbtnOpenFile")));
+                }
+                else if (form is FrmCardInfo)
+                {
+                    ClickButton(form, "Frm_BtnOK");
+                }
+            });
+            Click(mainUI, "FrmMainUI_tsbtnOpenImage");
+
+            // Recognition runs on a pool thread; the new card comes back through the message loop.
+            for (DateTime end = DateTime.Now.AddSeconds(60); CardDataAccess.GetAllCardCount() == 0 && DateTime.Now < end; Thread.Sleep(50))
+                Application.DoEvents();
+
+            CardEntity saved = CardDataAccess.GetAllCard().Single();
+            Assert.Equal("John Smith", saved.CName);
+            Assert.Equal("Acme Widgets Inc.", saved.Company);
+            Assert.Equal("+1 555 0100", saved.Tel);
+            Assert.Equal("john.smith@acme.com", saved.Email);
+            Assert.Equal("J", saved.ABCIndex);
+            using (Image image = Image.FromFile(AppGlobalVariable.GetImagePath(saved.ImageName1)))
+                Assert.Equal(1000, image.Width);
+            Assert.Equal(new[] { "John Smith" }, ListedNames());
         }
     }
 }
