@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -277,6 +278,27 @@ namespace RendaLio.Tests
             using (Image image = Image.FromFile(AppGlobalVariable.GetImagePath(saved.ImageName1)))
                 Assert.Equal(1000, image.Width);
             Assert.Equal(new[] { "John Smith" }, ListedNames());
+        }
+    
+        [Fact]
+        public void StartedAsReadmeSaysItStopsAtTheEnginesLicenceError()
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", "RendaLio.exe")
+            {
+                WorkingDirectory = TestPaths.OutputFolder,
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process process = Process.Start(start))
+            {
+                System.Threading.Tasks.Task<string> standardOutput = process.StandardOutput.ReadToEndAsync();
+                string output = process.StandardError.ReadToEnd() + standardOutput.Result;
+                Assert.True(process.WaitForExit(60000));
+                Assert.NotEqual(0, process.ExitCode);
+                Assert.Contains("FINE_ERR_LICENSE_ERROR", output);
+            }
         }
     }
 }
