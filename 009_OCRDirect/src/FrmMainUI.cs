@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -86,6 +87,44 @@ namespace OCRDirect
             }
 
             SetFREngineWorkPath();
+        }
+
+        /// <summary>
+        /// Opens the scanner before InitializeData sends it the stored settings, shows the idle
+        /// status, starts the scan and recognition workers and closes the splash.
+        /// </summary>
+        private void FrmMainUI_Load(object sender, EventArgs e)
+        {
+            // Without an open device every scanner call goes out with handle 0.
+            AppGlobalVariable.UsbScan.CheckDeviceExist();
+            InitializeData();
+            // SetLanugeText translates again the language key that SetMessage keeps in lblMessage.Tag.
+            SetMessage("FrmMainUI_Title_Status_0");
+            SetLanugeText();
+            bgWorkScan.RunWorkerAsync();
+            bgWorkRecognize.RunWorkerAsync();
+            ApplicationSplash.Close();
+        }
+
+        /// <summary>
+        /// -1 resets and shows the bar and 101 hides it; any other value is the bar's value (0-100).
+        /// It runs on the UI thread through Invoke, so the workers may call it.
+        /// </summary>
+        private void ShowProcess(int percentage)
+        {
+            if (percentage == -1)
+            {
+                this.Invoke(new MethodInvoker(() => { progressBar1.Value = 0; progressBar1.Visible = true; }));
+            }
+            else if (percentage == 101)
+            {
+                this.Invoke(new MethodInvoker(() => { progressBar1.Value = 0; progressBar1.Visible = false; }));
+            }
+            else
+            {
+                Action<int> action = (per) => { progressBar1.Value = per; };
+                this.Invoke(action, percentage);
+            }
         }
         #endregion
         /// <summary>
@@ -674,6 +713,56 @@ namespace OCRDirect
                     Win32Api.SendPasteCommand();
 
                 }
+            }
+        }
+
+        /// <summary>
+        /// Recognises one page with the loaded engine in the selected languages, exports its text
+        /// and reports it with code 100. The page is disposed afterwards; a failed page is logged
+        /// and the worker goes on with the next one.
+        /// </summary>
+        private void RecognizeImageData(Bitmap img)
+        {
+            string tempFileName = GetTempFileName();
+            string imageFile = tempFileName + ".png";
+            string textFile = tempFileName + ".txt";
+            FRDocument document = null;
+            try
+            {
+                ShowProcess(-1);
+                img.Save(imageFile, ImageFormat.Png);
+
+                IDocumentProcessingParams processingParams = CurrentFREngine.CreateDocumentProcessingParams();
+                processingParams.PageProcessingParams.RecognizerParams.SetPredefinedTextLanguage(
+                    string.Join(",", AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages));
+
+                document = CurrentFREngine.CreateFRDocument();
+                document.AddImageFile(imageFile, null, null);
+                document.OnProgress += Document_RecognitionOnProgress;
+                document.Process(processingParams);
+                document.OnProgress -= Document_RecognitionOnProgress;
+
+                document.OnProgress += Document_ExportOnProgress;
+                document.Export(textFile, FileExportFormatEnum.FEF_TextUnicodeDefaults, null);
+                document.OnProgress -= Document_ExportOnProgress;
+
+                bgWorkRecognize.ReportProgress(100, File.ReadAllText(textFile));
+            }
+            catch (Exception ex)
+            {
+                Log4NetHelper.ApplicationLog("Recognize fail: ", ex);
+            }
+            finally
+            {
+                if (document != null)
+                {
+                    document.Close();
+                    AppGlobalFunction.ReleaseComObject(document);
+                }
+                img.Dispose();
+                AppGlobalFunction.DeleteFile(imageFile);
+                AppGlobalFunction.DeleteFile(textFile);
+                ShowProcess(101);
             }
         }
 
