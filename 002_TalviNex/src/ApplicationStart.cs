@@ -18,6 +18,9 @@ namespace TalviNex
 	{
         #region Thread communication methods
         private const string MutexKey = "UsbScanLauncher";
+        // Passed to the relaunched copy, which then does not relaunch again when it still lacks
+        // administrator rights (the runas verb elevates nothing outside Windows).
+        private const string RelaunchArg = "/relaunched";
         private static Mutex appLock = null;
         [DllImport("user32.dll")]
         public static extern bool ShowWindowAsync(IntPtr hWnd, int cmdShow);
@@ -64,11 +67,11 @@ namespace TalviNex
 
             bool isAdmin = IsRunAsAdmin();
 
-            if (!isAdmin)
+            if (!isAdmin && Array.IndexOf(args, RelaunchArg) < 0)
             {
                 // On success this process is killed inside the call; if the relaunch fails, e.g.
                 // elevation is declined, the message is shown and startup continues without
-                // administrator rights.
+                // administrator rights, as does a relaunched copy that was not elevated.
                 OpenAsAdminAuto();
             }
 
@@ -170,6 +173,7 @@ namespace TalviNex
                 // The following properties run the new process as administrator
                 procInfo.WorkingDirectory = Environment.CurrentDirectory;
                 procInfo.FileName = Application.ExecutablePath;
+                procInfo.Arguments = RelaunchArg;
                 procInfo.UseShellExecute = true;
                 // The runas verb needs UseShellExecute and makes Windows prompt for elevation.
                 procInfo.Verb = "runas";
