@@ -60,11 +60,12 @@ namespace TalviNex
         /// </summary>
         public void HideFrm()
         {
-            this.Hide();
             // The form is both hidden and dropped from the taskbar, so it cannot be restored by
-            // hand while a tool runs. ShowFrm undoes both.
+            // hand while a tool runs. ShowFrm undoes both. Hide comes last: changing ShowInTaskbar
+            // recreates the window, which Mono maps again even when the form is hidden.
             this.ShowInTaskbar = false;
             this.WindowState = FormWindowState.Minimized;
+            this.Hide();
         }
 
         /// <summary>
