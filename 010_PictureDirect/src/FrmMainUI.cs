@@ -116,6 +116,21 @@ namespace PictureDirect
                 this.Invoke(action, percentage);
             }
         }
+        /// <summary>
+        /// Opens the scanner, sends it the stored settings, shows the idle status and starts the
+        /// scan loop; the splash is left to the main form to close.
+        /// </summary>
+        private void FrmMainUI_Load(object sender, EventArgs e)
+        {
+            // Without an open device every scanner call goes out with handle 0.
+            AppGlobalVariable.UsbScan.CheckDeviceExist();
+            InitializeData();
+            // SetLanugeText re-translates the language code that SetMessage keeps in lblMessage.Tag.
+            SetMessage("FrmMainUI_Title_Status_0");
+            SetLanugeText();
+            bgWorkScan.RunWorkerAsync();
+            ApplicationSplash.Close();
+        }
         private void FrmMainUI_Shown(object sender, EventArgs e)
         {
             this.WindowState = FormWindowState.Normal;
