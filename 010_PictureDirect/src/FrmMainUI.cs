@@ -257,7 +257,7 @@ namespace PictureDirect
 
         /// <summary>
         /// Runs on the worker thread and polls the device until cancellation. A finished page is
-        /// held in frontBmp and handed to the UI only once the device is back to COMMAND_READY, so
+        /// held in frontBmp and handed to the UI only once the device is back to IDEL, so
         /// a page is sent once, after scanning ends.
         /// </summary>
         private void bgWorkScan_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
@@ -302,8 +302,8 @@ namespace PictureDirect
                         Application.DoEvents();
                         continue;
                     }
-                    // When the data status is already STATE_OVER, the loop polls again without
-                    // reading, waiting for the device to reach COMMAND_READY.
+                    // When the data status is NOT_READY, the loop polls again without
+                    // reading, waiting for the device to reach IDEL.
                     if (AppGlobalVariable.UsbScan.DataInfo.Status == MSDC_VENDOR_DATA_STATUS_ENUM.MSDC_VENDOR_DATA_STATUS_NOT_READY)
                     {
                         continue;
