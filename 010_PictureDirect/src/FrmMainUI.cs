@@ -371,10 +371,10 @@ namespace PictureDirect
                         // if SetImage fails. The paste command then goes to whichever window is
                         // active, so this toolbar should not hold focus.
                         Clipboard.Clear();
+                        // The picture is not disposed here: Mono's clipboard keeps the object itself,
+                        // not a copy, and fails on a disposed one when asked for it.
                         Clipboard.SetImage(bmpTmp);
                         Win32Api.SendPasteCommand();
-                        bmpTmp.Dispose();
-                        bmpTmp = null;
                     }
                     else
                     {
