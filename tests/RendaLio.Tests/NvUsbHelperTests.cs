@@ -21,6 +21,7 @@ namespace RendaLio.Tests
         {
             ScannerFeed.Use(TestPaths.NewFolder());
             NvUsbHelper scanner = new NvUsbHelper();
+            Assert.True(scanner.CheckDeviceExist());
             Assert.True(scanner.RunCommand(mode));
 
             Bitmap page = new Bitmap(150, 90, System.Drawing.Imaging.PixelFormat.Format24bppRgb);

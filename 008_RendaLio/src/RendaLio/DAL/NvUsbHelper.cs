@@ -56,18 +56,6 @@ namespace RendaLio.DAL
 
         #endregion
 
-        #region Constructor
-
-        /// <summary>
-        /// Opens the device at once, so the native calls carry its handle.
-        /// </summary>
-        public NvUsbHelper()
-        {
-            CheckDeviceExist();
-        }
-
-        #endregion
-
         #region Public Property
 
         public MSDC_VENDOR_DATAINFO_STRUCT DataInfo
