@@ -51,9 +51,7 @@ namespace RendaLio.Tests
             Start();
             AppConfigDataAccess.AppConfig.ABBYYSetting = new ABBYYSettingEntity { SelectedLanguages = new string[] { "English" } };
 
-            // Xvfb runs no window manager: keys go to the window under the pointer (the screen's
-            // centre), so the program that has the focus is the one placed there.
-            using (Form target = new Form { Text = "target", StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(340, 312, 600, 400) })
+            using (Form target = new Form { Text = "target", StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(300, 300, 400, 200) })
             using (FrmMainUI form = new FrmMainUI())
             {
                 TextBox box = new TextBox { Multiline = true, Dock = DockStyle.Fill };
@@ -84,6 +82,8 @@ namespace RendaLio.Tests
                 target.Show();
                 target.Activate();
                 box.Focus();
+                // With no window manager under Xvfb, keys go to the window under the pointer.
+                Cursor.Position = new Point(target.Left + target.Width / 2, target.Top + target.Height / 2);
 
                 using (Bitmap page = new Bitmap(1000, 240))
                 using (Graphics g = Graphics.FromImage(page))
