@@ -116,6 +116,21 @@ namespace PictureDirect
                 this.Invoke(action, percentage);
             }
         }
+        /// <summary>
+        /// Opens the scanner, sends it the stored settings, shows the idle status and starts the
+        /// scan loop; the splash is left to the main form to close.
+        /// </summary>
+        private void FrmMainUI_Load(object sender, EventArgs e)
+        {
+            // Without an open device every scanner call goes out with handle 0.
+            AppGlobalVariable.UsbScan.CheckDeviceExist();
+            InitializeData();
+            // SetLanugeText re-translates the language code that SetMessage keeps in lblMessage.Tag.
+            SetMessage("FrmMainUI_Title_Status_0");
+            SetLanugeText();
+            bgWorkScan.RunWorkerAsync();
+            ApplicationSplash.Close();
+        }
         private void FrmMainUI_Shown(object sender, EventArgs e)
         {
             this.WindowState = FormWindowState.Normal;
@@ -242,7 +257,7 @@ namespace PictureDirect
 
         /// <summary>
         /// Runs on the worker thread and polls the device until cancellation. A finished page is
-        /// held in frontBmp and handed to the UI only once the device is back to COMMAND_READY, so
+        /// held in frontBmp and handed to the UI only once the device is back to IDEL, so
         /// a page is sent once, after scanning ends.
         /// </summary>
         private void bgWorkScan_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
@@ -287,8 +302,8 @@ namespace PictureDirect
                         Application.DoEvents();
                         continue;
                     }
-                    // When the data status is already STATE_OVER, the loop polls again without
-                    // reading, waiting for the device to reach COMMAND_READY.
+                    // When the data status is NOT_READY, the loop polls again without
+                    // reading, waiting for the device to reach IDEL.
                     if (AppGlobalVariable.UsbScan.DataInfo.Status == MSDC_VENDOR_DATA_STATUS_ENUM.MSDC_VENDOR_DATA_STATUS_NOT_READY)
                     {
                         continue;
@@ -356,10 +371,10 @@ namespace PictureDirect
                         // if SetImage fails. The paste command then goes to whichever window is
                         // active, so this toolbar should not hold focus.
                         Clipboard.Clear();
+                        // The picture is not disposed here: Mono's clipboard keeps the object itself,
+                        // not a copy, and fails on a disposed one when asked for it.
                         Clipboard.SetImage(bmpTmp);
                         Win32Api.SendPasteCommand();
-                        bmpTmp.Dispose();
-                        bmpTmp = null;
                     }
                     else
                     {
