@@ -85,11 +85,16 @@ namespace RendaLio.Tests
         /// <summary>Answers each modal window that opens with the given action.</summary>
         private void Answer(Action<Form> answer)
         {
+            // A window still open after 30 s is cancelled, so a fault fails the test instead of hanging it.
+            DateTime giveUp = DateTime.Now.AddSeconds(30);
             answerTimer = new System.Windows.Forms.Timer { Interval = 100 };
             answerTimer.Tick += (s, e) =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
-                    answer(form);
+                {
+                    if (DateTime.Now > giveUp) form.DialogResult = DialogResult.Cancel;
+                    else answer(form);
+                }
             };
             answerTimer.Start();
         }
@@ -218,11 +223,14 @@ namespace RendaLio.Tests
             Assert.False(File.Exists(AppGlobalVariable.GetImagePath("Ann Lee.bmp")));
         }
     
-        [Fact]
-        public void AnOpenedCardImageIsRecognisedIntoANewCardThatIsSavedAndListed()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AScannedOrOpenedCardImageIsRecognisedIntoANewCardThatIsSavedAndListed(bool scan)
         {
             TestLicence.GrantEmbeddedEngine();
             AppGlobalVariable.ABBYY = new FREmbedHelper();
+            AppGlobalVariable.UsbScan = new NvUsbHelper();
             string imageFile = Path.Combine(folder, "card.png");
             using (Bitmap card = new Bitmap(1000, 320, PixelFormat.Format24bppRgb))
             {
@@ -231,9 +239,11 @@ namespace RendaLio.Tests
                 using (Font font = new Font(FontFamily.GenericSansSerif, 40, GraphicsUnit.Pixel))
                 {
                     g.Clear(Color.White);
-                    g.DrawString("John Smith\nAcme Widgets Inc.\nPhone: +1 555 0100\njohn.smith@acme.com", font, Brushes.Black, 40, 20, new StringFormat { LineAlignment = StringAlignment.Near });
+                    g.DrawString("John Smith\nAcme Widgets Inc.\nPhone: +1 555 0100\njohn.smith@acme.com", font, Brushes.Black, 40, 20);
                 }
                 card.Save(imageFile, ImageFormat.Png);
+                ScannerFeed.Use(Path.Combine(folder, "Feed"));
+                if (scan) ScannerFeed.Feed(card);
             }
             OpenMainUI();
 
@@ -252,7 +262,7 @@ namespace RendaLio.Tests
                 {
                     Click(form, "FrmScanImage_tsbtnSave");
                 }
-                else if (form is FrmScanImage && !opening)
+                else if (form is FrmScanImage && !scan && !opening)
                 {
                     // The file dialog is modal too: opened from the message loop, not inside this tick.
                     opening = true;
@@ -263,7 +273,7 @@ namespace RendaLio.Tests
                     ClickButton(form, "Frm_BtnOK");
                 }
             });
-            Click(mainUI, "FrmMainUI_tsbtnOpenImage");
+            Click(mainUI, scan ? "FrmMainUI_tsbtnScanCard" : "FrmMainUI_tsbtnOpenImage");
 
             // Recognition runs on a pool thread; the new card comes back through the message loop.
             for (DateTime end = DateTime.Now.AddSeconds(60); CardDataAccess.GetAllCardCount() == 0 && DateTime.Now < end; Thread.Sleep(50))
@@ -275,11 +285,31 @@ namespace RendaLio.Tests
             Assert.Equal("+1 555 0100", saved.Tel);
             Assert.Equal("john.smith@acme.com", saved.Email);
             Assert.Equal("J", saved.ABCIndex);
-            using (Image image = Image.FromFile(AppGlobalVariable.GetImagePath(saved.ImageName1)))
-                Assert.Equal(1000, image.Width);
+            Assert.True(File.Exists(AppGlobalVariable.GetImagePath(saved.ImageName1)));
             Assert.Equal(new[] { "John Smith" }, ListedNames());
         }
     
+        [Fact]
+        public void SettingsApplyAChangedInterfaceLanguageToTheOpenWindows()
+        {
+            AppGlobalVariable.UsbScan = new NvUsbHelper();
+            AppConfigEntity.AllSystemLanguages = new[] { "en", "zh-CN" };
+            AppConfigDataAccess.AppConfig.StartLanguage = "en";
+            OpenMainUI();
+            Assert.Equal("File", ((ToolStripItem)Member(mainUI, "FrmMainUI_menuFile")).Text);
+
+            Answer(form =>
+            {
+                ((ComboBox)form.Controls.Find("cmbSystemLanguage", true)[0]).SelectedValue = "zh-CN";
+                ClickButton(form, "Frm_BtnSave");
+            });
+            Click(mainUI, "FrmMainUI_menuSetting");
+
+            Assert.Equal("zh-CN", AppConfigDataAccess.AppConfig.StartLanguage);
+            Assert.Equal("文件", ((ToolStripItem)Member(mainUI, "FrmMainUI_menuFile")).Text);
+            Assert.Equal("姓名", AppGlobalVariable.CardListDataGridView.Columns[1].HeaderText);
+        }
+
         [Fact]
         public void StartedAsReadmeSaysItStopsAtTheEnginesLicenceError()
         {

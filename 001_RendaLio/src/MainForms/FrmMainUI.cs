@@ -37,6 +37,16 @@ namespace RendaLio.MainForms
                 AppGlobalVariable.ABBYY.OnRecognizeBusinessCardDone += new FREmbedHelper.RecognizeBusinessCardDoneHandle(ABBYY_OnRecognizeBusinessCardDone);
             }
 
+            // Opens the scanner (without it every scanner call goes out with handle 0) and sends it
+            // the stored scan settings, as the settings dialog does on Save.
+            if (AppGlobalVariable.UsbScan != null && AppGlobalVariable.UsbScan.CheckDeviceExist())
+            {
+                ScanSettingEntity scanSetting = AppConfigDataAccess.AppConfig.RendaLioScanSetting;
+                AppGlobalVariable.UsbScan.RunCommand(scanSetting.ScanColor == 1 ? MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_COLOR : MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GRAY);
+                AppGlobalVariable.UsbScan.RunCommand(scanSetting.ScanDpi == 1 ? MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_HIGH : MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_LOW);
+                AppGlobalVariable.LeftRightScan = scanSetting.ScanDirection == 1;
+            }
+
             // A DockPanel needs a theme that DockPanelSuite 3.1.1 does not ship (it throws under
             // Mono), so the card list is shown embedded in the main window. Its Load reads
             // ApplicationStart.MainUIForm, which is set by now.
