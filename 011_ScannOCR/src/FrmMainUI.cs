@@ -84,6 +84,18 @@ namespace ScannOCR
             frHelper.OnRecognizeDone += new FrEngineHelper.RecognizeDoneHandle(FrEngineHelper_OnRecognizeDone);
         }
 
+        /// <summary>
+        /// Opens the scanner, sends the settings and hooks the engine helper, shows the idle title
+        /// and closes the splash. The scan itself starts from the toolbar toggle.
+        /// </summary>
+        private void FrmScanImage_Load(object sender, EventArgs e)
+        {
+            AppGlobalVariable.UsbScan.CheckDeviceExist();
+            InitializeData();
+            this.Text = string.Format(messageFormat, string.Empty);
+            ApplicationSplash.Close();
+        }
+
         private void FrmMainUI_Shown(object sender, EventArgs e)
         {
             // Centres the form on the primary screen by hand and drops the TopMost set in the
