@@ -382,11 +382,11 @@ namespace RendaLio.Controls
                     area.Y = top;
                     area.Width = right - left;
                     area.Height = bottom - top;
-                    Type type = picImage.GetType();
-                    // Reads PictureBox's non-public ImageRectangle: where the zoomed image is
-                    // actually drawn inside the box.
-                    PropertyInfo property = type.GetProperty("ImageRectangle", BindingFlags.Instance | BindingFlags.NonPublic);
-                    Rectangle rectangle = (Rectangle)property.GetValue(picImage, null);
+                    // Where the zoomed image is drawn inside the box: scaled to fit, centred.
+                    // (PictureBox's non-public ImageRectangle does not exist under Mono.)
+                    float zoom = Math.Min((float)picImage.ClientSize.Width / picImage.Image.Width, (float)picImage.ClientSize.Height / picImage.Image.Height);
+                    Size shown = new Size((int)(picImage.Image.Width * zoom), (int)(picImage.Image.Height * zoom));
+                    Rectangle rectangle = new Rectangle((picImage.ClientSize.Width - shown.Width) / 2, (picImage.ClientSize.Height - shown.Height) / 2, shown.Width, shown.Height);
                     // Scale factors from screen pixels to image pixels. Example: a 1000x500 image
                     // shown at Y 50 as 500x250 gives 2 and 2.
                     float width = (float)picImage.Image.Width / (float)rectangle.Width;
