@@ -11,8 +11,8 @@ namespace RendaLio.Controls
     {
         Point pot;
         /// <summary>
-        /// Pre-crop copies, newest on top. Only cropping pushes here; rotating and mirroring change
-        /// the image in place and are not recorded.
+        /// Pre-crop copies, newest on top. Only cropping pushes here; rotating and mirroring are not
+        /// recorded.
         /// </summary>
         Stack<Bitmap> unDoBitmap = new Stack<Bitmap>();
         public Image Image
@@ -82,8 +82,7 @@ namespace RendaLio.Controls
         {
             if (picImage.Image != null)
             {
-                picImage.Image.RotateFlip(RotateFlipType.Rotate270FlipNone);
-                picImage.Invalidate();
+                picImage.Image = RotateFlipCopy(picImage.Image, RotateFlipType.Rotate270FlipNone);
             }
         }
 
@@ -91,9 +90,19 @@ namespace RendaLio.Controls
         {
             if (picImage.Image != null)
             {
-                picImage.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-                picImage.Invalidate();
+                picImage.Image = RotateFlipCopy(picImage.Image, RotateFlipType.Rotate90FlipNone);
             }
+        }
+
+        /// <summary>
+        /// Turns a copy: libgdiplus (Mono) corrupts its heap when it turns a 24bpp bitmap in place
+        /// after something has drawn into it, as LoadBitmap does.
+        /// </summary>
+        private static Image RotateFlipCopy(Image image, RotateFlipType type)
+        {
+            Image copy = (Image)image.Clone();
+            copy.RotateFlip(type);
+            return copy;
         }
 
         private void SetCursor()
@@ -450,8 +459,7 @@ namespace RendaLio.Controls
         {
             if (picImage.Image != null)
             {
-                picImage.Image.RotateFlip(RotateFlipType.RotateNoneFlipX);
-                picImage.Invalidate();
+                picImage.Image = RotateFlipCopy(picImage.Image, RotateFlipType.RotateNoneFlipX);
             }
         }
 
@@ -460,8 +468,7 @@ namespace RendaLio.Controls
             if (picImage.Image != null)
             {
                 // A 180-degree rotation plus a horizontal flip equals a vertical flip.
-                picImage.Image.RotateFlip(RotateFlipType.Rotate180FlipX);
-                picImage.Invalidate();
+                picImage.Image = RotateFlipCopy(picImage.Image, RotateFlipType.Rotate180FlipX);
             }
         }
     }
