@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Xml;
@@ -52,17 +53,27 @@ namespace RendaLio.Tests
         /// <summary>Runs the helper's worker to its end; the modes it reported, in order.</summary>
         private static List<int> Run(FrEngineHelper helper, bool cancelWhileRecognising)
         {
+            string error;
+            return Run(helper, cancelWhileRecognising, out error);
+        }
+
+        private static List<int> Run(FrEngineHelper helper, bool cancelWhileRecognising, out string error)
+        {
             List<int> modes = new List<int>();
+            string reported = null;
             ManualResetEvent done = new ManualResetEvent(false);
             helper.OnProcessedPercentage += (mode, percentage, message) =>
             {
                 lock (modes) modes.Add(mode);
+                if (mode == -1)
+                    reported = message;
                 if (mode == 2 && cancelWhileRecognising)
                     helper.CancellationPending = true;
             };
             helper.OnRecognizeDone += () => done.Set();
             helper.RunWorkerAsync();
             Assert.True(done.WaitOne(120000), "the worker did not finish");
+            error = reported;
             return modes;
         }
 
@@ -127,9 +138,12 @@ namespace RendaLio.Tests
         {
             FrEngineHelper helper = NewHelper(TestPaths.NewFolder(), FileExportFormatEnum.FEF_RTF, ".doc", null);
 
-            List<int> modes = Run(helper, false);
+            string error;
+            List<int> modes = Run(helper, false, out error);
 
+            // The stand-in's refusal (HRESULT 0x80040001) as the runtime words it, not a missing library.
             Assert.Equal(new[] { 0, -1 }, modes.ToArray());
+            Assert.Equal(Marshal.GetExceptionForHR(unchecked((int)0x80040001)).Message, error);
             Assert.False(helper.HasEngineExist);
             Assert.Null(helper.CurrentFREngine);
             Assert.False(helper.IsBusy);
