@@ -231,7 +231,7 @@ namespace RendaLio.Tests
             TestLicence.GrantEmbeddedEngine();
             AppGlobalVariable.ABBYY = new FREmbedHelper();
             AppGlobalVariable.UsbScan = new NvUsbHelper();
-            string imageFile = Path.Combine(folder, "card.png");
+            string imageFile = Path.Combine(folder, "card.png"), fed = null;
             using (Bitmap card = new Bitmap(1000, 320, PixelFormat.Format24bppRgb))
             {
                 card.SetResolution(300, 300);
@@ -243,7 +243,7 @@ namespace RendaLio.Tests
                 }
                 card.Save(imageFile, ImageFormat.Png);
                 ScannerFeed.Use(Path.Combine(folder, "Feed"));
-                if (scan) ScannerFeed.Feed(card);
+                if (scan) fed = ScannerFeed.Feed(card);
             }
             OpenMainUI();
 
@@ -258,8 +258,10 @@ namespace RendaLio.Tests
                     ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = imageFile;
                     ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick();
                 }
-                else if (form is FrmScanImage && ((ImageCanvas)Member(form, "picImage")).Image != null)
+                else if (form is FrmScanImage && ((ImageCanvas)Member(form, "picImage")).Image != null
+                    && (!scan || (!File.Exists(fed) && form.Text.EndsWith(AppGlobalVariable.Language.FindText("Title_Scan_Device_State_0")))))
                 {
+                    // Saved once the page is in: its file taken and the scanner idle again.
                     Click(form, "FrmScanImage_tsbtnSave");
                 }
                 else if (form is FrmScanImage && !scan && !opening)
