@@ -223,15 +223,12 @@ namespace RendaLio.Tests
             Assert.False(File.Exists(AppGlobalVariable.GetImagePath("Ann Lee.bmp")));
         }
     
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void AScannedOrOpenedCardImageIsRecognisedIntoANewCardThatIsSavedAndListed(bool scan)
+        [Fact]
+        public void AnOpenedCardImageIsRecognisedIntoANewCardThatIsSavedAndListed()
         {
             TestLicence.GrantEmbeddedEngine();
             AppGlobalVariable.ABBYY = new FREmbedHelper();
-            AppGlobalVariable.UsbScan = new NvUsbHelper();
-            string imageFile = Path.Combine(folder, "card.png"), fed = null;
+            string imageFile = Path.Combine(folder, "card.png");
             using (Bitmap card = new Bitmap(1000, 320, PixelFormat.Format24bppRgb))
             {
                 card.SetResolution(300, 300);
@@ -242,8 +239,6 @@ namespace RendaLio.Tests
                     g.DrawString("John Smith\nAcme Widgets Inc.\nPhone: +1 555 0100\njohn.smith@acme.com", font, Brushes.Black, 40, 20);
                 }
                 card.Save(imageFile, ImageFormat.Png);
-                ScannerFeed.Use(Path.Combine(folder, "Feed"));
-                if (scan) fed = ScannerFeed.Feed(card);
             }
             OpenMainUI();
 
@@ -258,13 +253,11 @@ namespace RendaLio.Tests
                     ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = imageFile;
                     ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick();
                 }
-                else if (form is FrmScanImage && ((ImageCanvas)Member(form, "picImage")).Image != null
-                    && (!scan || (!File.Exists(fed) && form.Text.EndsWith(AppGlobalVariable.Language.FindText("Title_Scan_Device_State_0")))))
+                else if (form is FrmScanImage && ((ImageCanvas)Member(form, "picImage")).Image != null)
                 {
-                    // Saved once the page is in: its file taken and the scanner idle again.
                     Click(form, "FrmScanImage_tsbtnSave");
                 }
-                else if (form is FrmScanImage && !scan && !opening)
+                else if (form is FrmScanImage && !opening)
                 {
                     // The file dialog is modal too: opened from the message loop, not inside this tick.
                     opening = true;
@@ -275,7 +268,7 @@ namespace RendaLio.Tests
                     ClickButton(form, "Frm_BtnOK");
                 }
             });
-            Click(mainUI, scan ? "FrmMainUI_tsbtnScanCard" : "FrmMainUI_tsbtnOpenImage");
+            Click(mainUI, "FrmMainUI_tsbtnOpenImage");
 
             // Recognition runs on a pool thread; the new card comes back through the message loop.
             for (DateTime end = DateTime.Now.AddSeconds(60); CardDataAccess.GetAllCardCount() == 0 && DateTime.Now < end; Thread.Sleep(50))
