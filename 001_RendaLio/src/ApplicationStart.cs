@@ -146,7 +146,7 @@ namespace RendaLio
             #region // 初始化扫描/名片识别设备
             AppGlobalVariable.UsbScan = new NvUsbHelper();
             AppGlobalVariable.ABBYY = new FREmbedHelper();
-            AppGlobalVariable.ImagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data\\CardImages");
+            AppGlobalVariable.ImagePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "CardImages");
             #endregion
 
             // 启动主窗口

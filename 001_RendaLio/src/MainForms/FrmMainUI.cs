@@ -47,6 +47,10 @@ namespace RendaLio.MainForms
                 AppGlobalVariable.LeftRightScan = scanSetting.ScanDirection == 1;
             }
 
+            // Closed before the card list creates its controls: the splash thread pumps the same
+            // X connection, and a text box created meanwhile can wait for ever under Mono.
+            ApplicationSplash.Close();
+
             // A DockPanel needs a theme that DockPanelSuite 3.1.1 does not ship (it throws under
             // Mono), so the card list is shown embedded in the main window. Its Load reads
             // ApplicationStart.MainUIForm, which is set by now.
@@ -56,8 +60,6 @@ namespace RendaLio.MainForms
             this.frmCardList.Dock = DockStyle.Fill;
             this.panelMain.Controls.Add(this.frmCardList);
             this.frmCardList.Show();
-
-            ApplicationSplash.Close();
             this.Activate();
         }
 
