@@ -93,5 +93,29 @@ namespace RendaLio.Tests
                 Assert.Equal(Color.FromArgb(255, 255, 255).ToArgb(), cleaned.GetPixel(5, 5).ToArgb());
             }
         }
+
+        [Fact]
+        public void LoadBitmapCopiesABmpThatStoresNoResolution()
+        {
+            // Mono reads no resolution from a BMP, not even from one it wrote itself.
+            string file = System.IO.Path.Combine(TestPaths.NewFolder(), "page.bmp");
+            using (Bitmap page = new Bitmap(7, 5, PixelFormat.Format24bppRgb))
+            {
+                page.SetPixel(0, 0, Color.Red);
+                page.SetPixel(6, 4, Color.Blue);
+                page.SetPixel(3, 2, Color.FromArgb(10, 200, 30));
+                page.Save(file, ImageFormat.Bmp);
+            }
+
+            using (Bitmap loaded = NewHelper().LoadBitmap(file))
+            {
+                Assert.Equal(PixelFormat.Format24bppRgb, loaded.PixelFormat);
+                Assert.Equal(new Size(7, 5), loaded.Size);
+                Assert.Equal(Color.Red.ToArgb(), loaded.GetPixel(0, 0).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), loaded.GetPixel(6, 4).ToArgb());
+                Assert.Equal(Color.FromArgb(10, 200, 30).ToArgb(), loaded.GetPixel(3, 2).ToArgb());
+                Assert.Equal(Color.Black.ToArgb(), loaded.GetPixel(1, 3).ToArgb());
+            }
+        }
     }
 }

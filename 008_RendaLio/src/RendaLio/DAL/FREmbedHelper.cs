@@ -1623,7 +1623,10 @@ namespace RendaLio.DAL
             using (Bitmap bmp = (Bitmap)Bitmap.FromFile(fileName))
             {
                 convertBmp = new Bitmap(bmp.Width, bmp.Height, PixelFormat.Format24bppRgb);
-                convertBmp.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
+                // A file that stores no resolution reports 0 dpi under Mono, and SetResolution(0, 0)
+                // throws; the new bitmap then keeps its own.
+                if (bmp.HorizontalResolution > 0 && bmp.VerticalResolution > 0)
+                    convertBmp.SetResolution(bmp.HorizontalResolution, bmp.VerticalResolution);
                 using (Graphics completeDraw = Graphics.FromImage(convertBmp))
                 {
                     completeDraw.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
