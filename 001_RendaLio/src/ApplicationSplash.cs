@@ -58,8 +58,9 @@ namespace RendaLio
 
             try
             {
-                // The form belongs to the splash thread, so closing must be marshalled there; this
-                // fails if its handle was never created.
+                // The form belongs to the splash thread, so closing must be marshalled there, once
+                // that thread has created its handle.
+                while (!mySplashForm.IsHandleCreated && mySplashThread.IsAlive) Thread.Sleep(10);
                 mySplashForm.Invoke(new MethodInvoker(mySplashForm.Close));
             }
             catch (Exception ex)

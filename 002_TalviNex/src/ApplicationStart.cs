@@ -109,7 +109,8 @@ namespace TalviNex
 
         }
         private static void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
-        {            
+        {
+            MessageBox.Show(e.Exception.Message);
         }
         private static void Application_ApplicationExit(object sender, EventArgs e)
         {            

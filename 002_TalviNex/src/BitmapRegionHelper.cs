@@ -46,8 +46,8 @@ namespace RendaLio.DAL
                     rect.Y = y;
                     for (int x = 0; x < bitmap.Width; x++)
                     {
-                        // The last column always closes a run and is not added: opaque pixels from
-                        // x=2 to the end of a 10-pixel row give X=2, Width=7.
+                        // The last column always closes a run, and is part of it when opaque: opaque
+                        // pixels from x=2 to the end of a 10-pixel row give X=2, Width=8.
                         if (imageByte[alphaIndex] != 0 && x != bitmap.Width - 1)
                         {
                             if (regionStartX == -1)
@@ -57,10 +57,12 @@ namespace RendaLio.DAL
                         }
                         else
                         {
+                            if (imageByte[alphaIndex] != 0 && regionStartX == -1)
+                                regionStartX = x;
                             if (regionStartX != -1)
                             {// 遇到透明度为0的象素或到了该行最后一个像素,确定Region的右边界,并把该行的矩形区域加入Region
                                 rect.X = regionStartX;
-                                rect.Width = x - regionStartX;
+                                rect.Width = x - regionStartX + (imageByte[alphaIndex] != 0 ? 1 : 0);
                                 region.Union(rect);
                                 regionStartX = -1;
                             }

@@ -62,20 +62,21 @@ namespace TalviNex
 
         private void Frm_BtnSave_Click(object sender, EventArgs e)
         {
-            RendaLio.DAL.AppConfigDataAccess.AppConfig.ABBYYSetting = ctrABBYYSetting1.ABBYYSetting;
-            // Needs a selected item, because SelectedValue is null when the list is empty.
-            RendaLio.DAL.AppConfigDataAccess.AppConfig.StartLanguage = cmbSystemLanguage.SelectedValue.ToString();
-
-            // The store writes happen only when the OCR language check passes. Otherwise the
-            // dialog stays open, but the in-memory app config already holds the new values.
-            bool hasSetLanguage = RendaLio.Controls.CtrABBYYSetting.chechLanguage(RendaLio.DAL.AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages);
+            // The settings change only when the OCR language check passes. Otherwise the dialog
+            // stays open and the app config keeps its values.
+            bool hasSetLanguage = RendaLio.Controls.CtrABBYYSetting.chechLanguage(ctrABBYYSetting1.ABBYYSetting.SelectedLanguages);
             if (hasSetLanguage)
             {
+                RendaLio.DAL.AppConfigDataAccess.AppConfig.ABBYYSetting = ctrABBYYSetting1.ABBYYSetting;
+                // With no selected item (the stored language is not offered) the language stays.
+                if (cmbSystemLanguage.SelectedValue != null)
+                    RendaLio.DAL.AppConfigDataAccess.AppConfig.StartLanguage = cmbSystemLanguage.SelectedValue.ToString();
                 RendaLio.DAL.AppConfigDataAccess.Save();
 
                 // The checkbox is hidden, so this writes back the value loaded on open.
                 LauncherConfig.AppConfig.ShowDayHelper = FrmLauncherSetting_cckShowDayHelper.Checked;
-                LauncherConfig.AppConfig.StartLanguage = cmbSystemLanguage.SelectedValue.ToString();
+                if (cmbSystemLanguage.SelectedValue != null)
+                    LauncherConfig.AppConfig.StartLanguage = cmbSystemLanguage.SelectedValue.ToString();
                 LauncherConfig.Save();
 
                 DialogResult = DialogResult.OK;

@@ -138,6 +138,7 @@ namespace TalviNex
                     if (software != null)
                     {
                         object objResult = software.GetValue(launcherApp.RegKey);
+                        software.Close();
                         if (objResult != null)
                         {
                             appPath = objResult.ToString();

@@ -104,9 +104,12 @@ namespace ECMConnectors {
                         _getImpJobs(out impJobs);
 
                         foreach (Node impJob in impJobs) {
-                            nodesLst.Add(new PathNode(impJob.name, impJob.ID, true));
                             // Jobs are fetched once per database, so the same ID can come up
-                            // again. The first database recorded for it is kept.
+                            // again. It is listed once, and the first database recorded for it
+                            // is kept.
+                            if (!nodesLst.Exists(n => n.IsJob && n.ID == impJob.ID)) {
+                                nodesLst.Add(new PathNode(impJob.name, impJob.ID, true));
+                            }
                             if (!_impJobId_DB.ContainsKey(impJob.ID)) {
                                 // The stored database ID is what Run later passes to
                                 // _constructConfigXml for this job.

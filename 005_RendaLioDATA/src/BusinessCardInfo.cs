@@ -171,17 +171,18 @@ namespace RendaLio.DATA
                             // its marker plus 7; otherwise the marker is replaced by a space.
                             if (fullText.Length > iTempLength + 7)
                             {
-                                // Only the first match of each part is used. Example:
+                                // Only the first match of each part is used, the suffix searched
+                                // after the prefix; an empty part counts as not found. Example:
                                 // "ab_ABBYY_ef" against "abcdef" finds "ab" at 0 and "ef" at 4,
                                 // which gives "abcdef".
-                                int iFIdx = fullText.IndexOf(fLine);
-                                int iLIdx = fullText.IndexOf(lLine);
+                                int iFIdx = fLine.Length == 0 ? -1 : fullText.IndexOf(fLine);
+                                int iLIdx = lLine.Length == 0 ? -1 : fullText.IndexOf(lLine, iFIdx > -1 ? iFIdx + fLine.Length : 0);
                                 if (iFIdx > -1 && iLIdx > -1)
                                     newText += fLine + fullText.Substring(iFIdx + fLine.Length, iLIdx - iFIdx - fLine.Length) + lLine + " ";
                                 else if (iFIdx > -1)
-                                    newText += fLine + fullText.Substring(iFIdx + fLine.Length, 7) + lLine + " ";
+                                    newText += fLine + fullText.Substring(iFIdx + fLine.Length, Math.Min(7, fullText.Length - iFIdx - fLine.Length)) + lLine + " ";
                                 else if (iLIdx > -1)
-                                    newText += fLine + fullText.Substring(iLIdx - 7, 7) + lLine + " ";
+                                    newText += fLine + fullText.Substring(Math.Max(0, iLIdx - 7), Math.Min(7, iLIdx)) + lLine + " ";
                                 else
                                     newText += fLine + " " + lLine + " ";
                             }

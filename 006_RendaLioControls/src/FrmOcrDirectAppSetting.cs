@@ -58,13 +58,14 @@ namespace RendaLio.Controls
 
         private void Frm_BtnSave_Click(object sender, EventArgs e)
         {
-            AppConfigDataAccess.AppConfig.StartLanguage = this.cmbSystemLanguage.SelectedValue.ToString();
+            // A failed check leaves AppConfig as it was and the dialog open.
+            bool flag = CtrABBYYSetting.chechLanguage(this.ctrABBYYSetting1.ABBYYSetting.SelectedLanguages);
+            if (flag) { } else { return; }
+            // With no selected item (the stored language is not offered) the language stays.
+            if (this.cmbSystemLanguage.SelectedValue != null)
+                AppConfigDataAccess.AppConfig.StartLanguage = this.cmbSystemLanguage.SelectedValue.ToString();
             AppConfigDataAccess.AppConfig.ABBYYSetting = this.ctrABBYYSetting1.ABBYYSetting;
             AppConfigDataAccess.AppConfig.OcrDirectScanSetting = this.ctrScanSetting1.ScanSetting;
-            // The configuration is already overwritten in memory before this check, so a failed
-            // check leaves the edits in AppConfig but unsaved and the dialog open.
-            bool flag = CtrABBYYSetting.chechLanguage(AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages);
-            if (flag) { } else { return; }
             // Settings are persisted before any scanner command runs, so a failing command still
             // leaves the new configuration saved.
             AppConfigDataAccess.Save();

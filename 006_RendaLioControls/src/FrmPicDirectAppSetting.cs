@@ -45,8 +45,9 @@ namespace RendaLio.Controls
         private void Frm_BtnSave_Click(object sender, EventArgs e)
         {
             // SelectedValue is null when nothing is selected, for example when StartLanguage
-            // matched no entry; ToString then throws.
-            AppConfigDataAccess.AppConfig.StartLanguage = this.cmbSystemLanguage.SelectedValue.ToString();
+            // matched no entry; the language then stays.
+            if (this.cmbSystemLanguage.SelectedValue != null)
+                AppConfigDataAccess.AppConfig.StartLanguage = this.cmbSystemLanguage.SelectedValue.ToString();
             AppConfigDataAccess.AppConfig.PicDirectScanSetting = this.ctrScanSetting1.ScanSetting;
             // There is no language check here, so the configuration is saved before the scanner
             // commands are sent.

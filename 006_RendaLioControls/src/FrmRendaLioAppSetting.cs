@@ -61,7 +61,9 @@ namespace RendaLio.Controls
 
         private void Frm_BtnSave_Click(object sender, EventArgs e)
         {
-            AppConfigDataAccess.AppConfig.StartLanguage = this.cmbSystemLanguage.SelectedValue.ToString();
+            // With no selected item (the stored language is not offered) the language stays.
+            if (this.cmbSystemLanguage.SelectedValue != null)
+                AppConfigDataAccess.AppConfig.StartLanguage = this.cmbSystemLanguage.SelectedValue.ToString();
             AppConfigDataAccess.AppConfig.RendaLioScanSetting = this.ctrScanSetting1.ScanSetting;
 
             // Persist first, then push the stored values to the scanner. The commands below read

@@ -87,25 +87,25 @@ namespace RendaLio.Controls
         }
 
         /// <summary>
-        /// Saves the dialog. A rejected language combination returns before anything is saved,
-        /// leaving the dialog open, but the in-memory configuration has already been overwritten
-        /// with the new selections.
+        /// Saves the dialog. A rejected language combination returns before anything is changed,
+        /// leaving the dialog open.
         /// </summary>
         private void Frm_BtnSave_Click(object sender, EventArgs e)
         {
-            //System Language
-            AppConfigDataAccess.AppConfig.StartLanguage = this.cmbSystemLanguage.SelectedValue.ToString();
+            //Language Combination validate
+            if (!CtrABBYYSetting.chechLanguage(this.ctrABBYYSetting1.ABBYYSetting.SelectedLanguages))
+            {
+                return;
+            }
+
+            //System Language; with no selected item (the stored language is not offered) it stays
+            if (this.cmbSystemLanguage.SelectedValue != null)
+                AppConfigDataAccess.AppConfig.StartLanguage = this.cmbSystemLanguage.SelectedValue.ToString();
             //save ABBYY Setting
             AppConfigDataAccess.AppConfig.ABBYYSetting = this.ctrABBYYSetting1.ABBYYSetting;
             // The getter returns a new entity holding only the checked languages, so export fields
             // are set below on that new object.
             AppConfigDataAccess.AppConfig.ScanAndOcrScanSetting = this.ctrScanSetting1.ScanSetting;
-            
-            //Language Combination validate
-            if (!CtrABBYYSetting.chechLanguage(AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages))
-            {
-                return;
-            }
 
             if (FrmManualAppSetting_rbtnExportWord.Checked)
             {

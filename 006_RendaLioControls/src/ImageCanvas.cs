@@ -21,7 +21,7 @@ namespace RendaLio.Controls
             set { 
                 // Saved copies belong to the previous image, so a new image starts with an empty
                 // undo history.
-                unDoBitmap.Clear();
+                while (unDoBitmap.Count > 0) unDoBitmap.Pop().Dispose();
                 picImage.Image = value;
                 SetButtonResolveState();
             }
@@ -73,10 +73,12 @@ namespace RendaLio.Controls
                 {
                     Image = LoadBitmap(oFD.FileName);
                 }
-                catch (Exception )
+                catch (Exception ex)
                 {
+                    RendaLio.DAL.MessageBoxHelper.ShowError(this, "MSG_UnKnow_Error", ex.Message);
                 }
             }
+            oFD.Dispose();
         }
         private void tsbtnRotateLeft_Click(object sender, EventArgs e)
         {
@@ -147,10 +149,10 @@ namespace RendaLio.Controls
             if (picImage.Image != null)
             {
                 if (area.IsEmpty) return;
-                e.Graphics.DrawRectangle(new Pen(Color.Red), area);
+                e.Graphics.DrawRectangle(Pens.Red, area);
                 for (int i = 1; i < 9; i++)
                 {
-                    e.Graphics.FillRectangle(new SolidBrush(Color.Green), GetHandleRect(i));
+                    e.Graphics.FillRectangle(Brushes.Green, GetHandleRect(i));
                 }
             }
         }
@@ -407,10 +409,14 @@ namespace RendaLio.Controls
                     rectangleF.Y = (rectangleF.Y - rectangle.Y) * height;
                     rectangleF.Width = rectangleF.Width * width;
                     rectangleF.Height = rectangleF.Height * height;
-                    // The full image is saved before it is replaced, so undo restores it exactly.
-                    unDoBitmap.Push((Bitmap)this.picImage.Image.Clone());
-                    SetButtonResolveState();
-                    this.picImage.Image = (Image)((Bitmap)this.picImage.Image).Clone(rectangleF, PixelFormat.Format24bppRgb);
+                    // The full image is kept before it is replaced, so undo restores it exactly. A
+                    // selection with no image pixels in it (a plain click) crops nothing.
+                    if (!rectangleF.IsEmpty)
+                    {
+                        unDoBitmap.Push((Bitmap)this.picImage.Image);
+                        SetButtonResolveState();
+                        this.picImage.Image = (Image)((Bitmap)this.picImage.Image).Clone(rectangleF, PixelFormat.Format24bppRgb);
+                    }
                     area = Rectangle.Empty;
                 }
             }
@@ -434,7 +440,7 @@ namespace RendaLio.Controls
             }
             else
             {
-                this.CtrImageCanvas_openToolStripButton.Enabled = false;
+                this.CtrImageCanvas_openToolStripButton.Enabled = true;
                 this.CtrImageCanvas_tsbtnResolve.Enabled = false;
                 this.CtrImageCanvas_tsbtnRotateLeft.Enabled = false;
                 this.CtrImageCanvas_tsbtnRotateRight.Enabled = false;
@@ -449,7 +455,9 @@ namespace RendaLio.Controls
         {
             if (unDoBitmap.Count > 0)
             {
+                Image cropped = picImage.Image;
                 picImage.Image = unDoBitmap.Pop();
+                cropped.Dispose();
                 picImage.Invalidate();
             }
             SetButtonResolveState();

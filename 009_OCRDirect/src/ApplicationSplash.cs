@@ -54,8 +54,9 @@ namespace OCRDirect
                 try
                 {
                     // The form belongs to the splash thread, so it must be closed there through
-                    // Invoke. Invoke throws if the handle is not created yet or the form is
-                    // already gone, and that failure is ignored.
+                    // Invoke, once that thread has created its handle. Invoke throws if the form
+                    // is already gone, and that failure is ignored.
+                    while (!mySplashForm.IsHandleCreated && mySplashThread.IsAlive) Thread.Sleep(10);
                     mySplashForm.Invoke(new MethodInvoker(mySplashForm.Close));                    
                 }
                 catch (Exception)

@@ -246,9 +246,10 @@ namespace OCRDirect
             }
             catch (Exception)
             {
-                // A failed Arabic load is not rethrown; the engine is unloaded and CurrentFREngine
-                // keeps whatever reference it last held.
+                // A failed Arabic load is unloaded and rethrown, so the recognition worker stops
+                // and its completion reports the error.
                 UnloadEngine();
+                throw;
             }
         }
         public void LoadEngineVietnamese()
@@ -276,6 +277,7 @@ namespace OCRDirect
             catch (Exception)
             {
                 UnloadEngine();
+                throw;
             }
         }
 
@@ -289,6 +291,7 @@ namespace OCRDirect
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
 
+                CurrentFREngine = null;
                 int nRet = DeinitializeEngine();
                 Marshal.ThrowExceptionForHR(nRet);
             }
@@ -477,6 +480,7 @@ namespace OCRDirect
                                 // A clone is sent because the UI thread rotates and queues its
                                 // bitmap while this thread still holds imgFinished.
                                 bgWorkScan.ReportProgress(100, imgFinished.Clone());
+                                imgFinished.Dispose();
                             }
                             else if (!isRecognizeing)
                             {
@@ -527,7 +531,7 @@ namespace OCRDirect
             if (e.ProgressPercentage == -1)
             {
                 MessageBoxHelper.ShowInformation(this, "MSG_UnKnow_Error", e.UserState.ToString());
-                Log4NetHelper.ApplicationLog(e.UserState as Exception);
+                Log4NetHelper.ApplicationLog(e.UserState.ToString());
             }
             else if (e.ProgressPercentage == 0)
             {
@@ -551,7 +555,7 @@ namespace OCRDirect
 
                     // The page is queued for the recognition worker, which takes pages in scan
                     // order.
-                    ImageData.Enqueue(img);
+                    lock (imgDatas) ImageData.Enqueue(img);
                 }
             }
         }
@@ -559,7 +563,7 @@ namespace OCRDirect
         private void bgWorkScan_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Pages that were scanned but not yet recognised are dropped once scanning stops.
-            ImageData.Clear();
+            lock (imgDatas) while (ImageData.Count > 0) ImageData.Dequeue().Dispose();
             this.FrmMainUI_btnExStart.Pushed = false;
             this.FrmMainUI_btnExStart.Tag = "1";
             this.SetMessage("FrmMainUI_Title_Status_0");
@@ -621,7 +625,8 @@ namespace OCRDirect
                 if (ImageData.Count > 0)
                 {
                     isRecognizeing = true;
-                    Bitmap img = ImageData.Dequeue();
+                    Bitmap img;
+                    lock (imgDatas) img = ImageData.Count > 0 ? ImageData.Dequeue() : null;
 
                     // The engine is restarted before the dequeued page is recognised, so that page
                     // already uses the new language selection.
@@ -768,6 +773,11 @@ namespace OCRDirect
 
         private void bgWorkRecognize_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A worker stopped by an error, such as an engine that failed to load, reports it.
+            if (e.Error != null)
+            {
+                MessageBoxHelper.ShowError(this, "MSG_UnKnow_Error", e.Error.Message);
+            }
         }
         #endregion
         #endregion

@@ -280,6 +280,7 @@ namespace PictureDirect
                             // A clone is passed because the UI thread rotates, pastes and disposes
                             // the bitmap it receives, while frontBmp stays owned by this loop.
                             bgWorkScan.ReportProgress(100, frontBmp.Clone());
+                            frontBmp.Dispose();
                         }
                         // Clearing frontBmp before the next ready poll keeps the same page from
                         // being reported again on every idle cycle.

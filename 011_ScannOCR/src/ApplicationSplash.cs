@@ -40,7 +40,8 @@ namespace ScannOCR
                 try
                 {
                     // The form belongs to the splash thread, so it has to be closed through
-                    // Invoke; failures there are ignored.
+                    // Invoke, once that thread has created its handle; failures there are ignored.
+                    while (!mySplashForm.IsHandleCreated && mySplashThread.IsAlive) Thread.Sleep(10);
                     mySplashForm.Invoke(new MethodInvoker(mySplashForm.Close));
                 }
                 catch (Exception)

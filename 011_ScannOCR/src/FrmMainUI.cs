@@ -160,6 +160,7 @@ namespace ScannOCR
                         {
                             // Forgets the previous frame while the device is not ready, so the
                             // next read starts without it.
+                            if (dev != null) dev.Dispose();
                             dev = null;
                             bgWork.ReportProgress(0, AppGlobalVariable.Language.FindText("Title_Scan_Device_State_0"));
                             System.Threading.Thread.Sleep(100);
@@ -210,7 +211,7 @@ namespace ScannOCR
             if (e.ProgressPercentage == -1)
             {
                 MessageBoxHelper.ShowInformation(this, "MSG_UnKnow_Error", e.UserState.ToString());
-                Log4NetHelper.ApplicationLog(e.UserState as Exception);
+                Log4NetHelper.ApplicationLog(e.UserState.ToString());
             }
             else
                 if (e.ProgressPercentage == 100)
@@ -221,7 +222,10 @@ namespace ScannOCR
                     if (AppConfigDataAccess.AppConfig.ScanAndOcrScanSetting.ScanDirection == AppConfigScannerScanDirection.左右)
                         pic.RotateFlip(RotateFlipType.Rotate90FlipX);
                     else pic.RotateFlip(RotateFlipType.RotateNoneFlipX);
+                    // The frame shown before is replaced, and no longer needed.
+                    Image previous = picImage.Image;
                     picImage.Image = (Image)pic;
+                    if (previous != null) previous.Dispose();
                     // Save, recognise and preprocess are enabled only while the canvas holds an
                     // image.
                     this.FrmMainUI_tsbtnSave.Enabled = picImage.Image != null;
@@ -256,14 +260,16 @@ namespace ScannOCR
             {
                 try
                 {
-                    // A file that fails to load is ignored and leaves the current image as it was.
-                    // The buttons below still follow whether any image is shown.
+                    // A file that fails to load is reported and leaves the current image as it
+                    // was. The buttons below still follow whether any image is shown.
                     picImage.Image = (Image)AppGlobalVariable.ABBYY.LoadBitmap(dlg.FileName);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBoxHelper.ShowError(this, "MSG_UnKnow_Error", ex.Message);
                 }
             }
+            dlg.Dispose();
             FrmMainUI_tsbtnSave.Enabled = picImage.Image != null;
             FrmMainUI_tsbtnPreprocess.Enabled = picImage.Image != null;
             FrmMainUI_tsbtnRecognizer.Enabled = picImage.Image != null;
@@ -282,15 +288,16 @@ namespace ScannOCR
             // every locale.
             saveFileDlg.FileName = AppGlobalVariable.Language.FindText("Title_Image_File") + DateTime.Now.ToString(" yyyy-MM-dd HH-mm-ss", CultureInfo.InvariantCulture);
             saveFileDlg.DefaultExt = ".jpg";
-            saveFileDlg.Filter = "All Support Image|.jpg";
+            saveFileDlg.Filter = "All Support Image|*.jpg";
             if (saveFileDlg.ShowDialog() != DialogResult.OK)
                 return;
             try
             {
                 picImage.Image.Save(saveFileDlg.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBoxHelper.ShowError(this, "MSG_UnKnow_Error", ex.Message);
             }
         }
 

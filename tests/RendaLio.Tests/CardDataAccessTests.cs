@@ -105,12 +105,18 @@ namespace RendaLio.Tests
             Assert.Equal(3, CardDataAccess.GetAllCardCount());
             AppGlobalVariable.SearchKeyWord = "mail.test";
             Assert.Equal(0, CardDataAccess.GetAllCardCount());
+            // Wildcard and bracket characters are searched as themselves.
+            Save("E", "[50%*] Off", "", new DateTime(2021, 1, 1));
+            AppGlobalVariable.SearchKeyWord = "[50%*]";
+            Assert.Equal(new[] { "E" }, Names());
+            AppGlobalVariable.SearchKeyWord = "5*";
+            Assert.Equal(0, CardDataAccess.GetAllCardCount());
 
             AppGlobalVariable.SearchKeyWord = string.Empty;
             AppGlobalVariable.OrderConditions.Add("CName desc");
             List<CardEntity> sorted = CardDataAccess.GetAllCard().ToList();
-            Assert.Equal(new[] { "D", "C", "B", "A", "A" }, sorted.Select(c => c.CName).ToArray());
-            Assert.Equal(2024, sorted[3].EditDate.Year);
+            Assert.Equal(new[] { "E", "D", "C", "B", "A", "A" }, sorted.Select(c => c.CName).ToArray());
+            Assert.Equal(2024, sorted[4].EditDate.Year);
         }
     }
 }

@@ -60,6 +60,24 @@ namespace RendaLio.Tests
         }
 
         [Fact]
+        public void AQueuedJobWithNoImageReportsItsErrorThroughTheDoneEvent()
+        {
+            FREmbedHelper helper = NewHelper();
+            string reported = null;
+            using (System.Threading.ManualResetEvent done = new System.Threading.ManualResetEvent(false))
+            {
+                helper.OnRecognizeBusinessCardDone += delegate(BusinessCardInfo info, string errorMessage)
+                {
+                    reported = errorMessage;
+                    done.Set();
+                };
+                helper.StartABBYYWork(RecognizeType.RecognizeBusinessCard, TLanguageID.LID_English, null);
+                Assert.True(done.WaitOne(10000), "no Done event");
+            }
+            Assert.False(string.IsNullOrEmpty(reported));
+        }
+
+        [Fact]
         public void GetTextLinesAndRecognizeImageReadTheDrawnLines()
         {
             string error;

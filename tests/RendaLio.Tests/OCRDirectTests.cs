@@ -129,5 +129,18 @@ namespace RendaLio.Tests
             AppConfigDataAccess.InitializeAppConfig(Path.Combine(folder, "App.cfg"));
             Assert.Equal(new string[] { "French", "German" }, AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages);
         }
+
+        [Fact]
+        public void AnArabicEngineThatFailsToLoadStopsTheRecognition()
+        {
+            Start();
+            AppConfigDataAccess.AppConfig.ABBYYSetting = new ABBYYSettingEntity { SelectedLanguages = new string[] { "Arabic" } };
+            using (FrmMainUI form = new FrmMainUI())
+            {
+                TargetInvocationException e = Assert.Throws<TargetInvocationException>(
+                    () => typeof(FrmMainUI).GetMethod("selectEngineAndStart", Private).Invoke(form, null));
+                Assert.IsType<COMException>(e.InnerException);
+            }
+        }
     }
 }

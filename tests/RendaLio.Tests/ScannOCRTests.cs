@@ -123,6 +123,7 @@ namespace RendaLio.Tests
             try
             {
                 ImageCanvas canvas = Field<ImageCanvas>(form, "picImage");
+                Assert.True(Field<ToolStripButton>(canvas, "CtrImageCanvas_openToolStripButton").Enabled);
 
                 // What the Open button does once its file dialog returns the file (Mono's file
                 // dialog itself hangs now and then under Xvfb).
@@ -141,6 +142,11 @@ namespace RendaLio.Tests
                 PictureBox box = Field<PictureBox>(canvas, "picImage");
                 Point from = new Point(box.ClientSize.Width / 2 + 5, box.ClientSize.Height / 2 + 10);
                 Point to = new Point(box.ClientSize.Width + 50, box.ClientSize.Height + 50);
+                // A plain click selects nothing, so cropping then leaves the page as it is.
+                Mouse(box, "OnMouseDown", from);
+                Mouse(box, "OnMouseUp", from);
+                Field<ToolStripButton>(canvas, "CtrImageCanvas_cutToolStripButton").PerformClick();
+                Assert.Equal(new Size(200, 300), canvas.Image.Size);
                 Mouse(box, "OnMouseDown", from);
                 box.Capture = true;
                 Mouse(box, "OnMouseMove", to);

@@ -145,5 +145,19 @@ namespace RendaLio.Tests
                 Assert.Equal("图片直通", toolTip.GetToolTip(pictureDirect));
             }
         }
+
+        [Fact]
+        public void SettingsDialogSavesWhenTheStoredLanguageIsNotOffered()
+        {
+            string folder = StartLauncher();
+            LauncherConfig.AppConfig.StartLanguage = "fr";
+            using (FrmLauncherSetting dialog = new FrmLauncherSetting())
+            {
+                dialog.Show();
+                ((Button)dialog.Controls.Find("Frm_BtnSave", true)[0]).PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            }
+            Assert.Contains("<StartLanguage>fr</StartLanguage>", File.ReadAllText(Path.Combine(folder, "Config", "TalviNex.cfg")));
+        }
     }
 }

@@ -269,12 +269,14 @@ namespace RendaLio.MainForms
         private void txtCurrentPage_Leave(object sender, EventArgs e)
         {
             // Clamp the typed page into 1..total. Empty or "0" becomes 1, and "9" with 5 pages
-            // becomes 5.
-            if (string.IsNullOrEmpty(this.txtCurrentPage.Text) || Convert.ToInt32(this.txtCurrentPage.Text) <= 0)
+            // becomes 5, as does a number too long for an int.
+            int typedPage;
+            bool isPage = int.TryParse(this.txtCurrentPage.Text, out typedPage);
+            if (string.IsNullOrEmpty(this.txtCurrentPage.Text) || (isPage && typedPage <= 0))
             {
                 this.txtCurrentPage.Text = "1";
             }
-            else if (Convert.ToInt32(this.txtCurrentPage.Text) > Convert.ToInt32(this.txtTotalPage.Text))
+            else if (!isPage || typedPage > Convert.ToInt32(this.txtTotalPage.Text))
             {
                 this.txtCurrentPage.Text = this.txtTotalPage.Text;
             }
@@ -429,7 +431,7 @@ namespace RendaLio.MainForms
                             // with "_" so the name can be used as a file or folder name.
                             string baseName = item.CName.Replace("\\", "_").Replace("/", "_")
                                 .Replace("?", "_").Replace("\"", "_").Replace("*", "_")
-                                .Replace(":", "_").Replace("<", "_").Replace(">", "_");
+                                .Replace(":", "_").Replace("<", "_").Replace(">", "_").Replace("|", "_");
                             string targetPath = Path.Combine(basePath, baseName);
                             string imageFile1 = AppGlobalVariable.GetImagePath(item.ImageName1);
                             string imageFile2 = AppGlobalVariable.GetImagePath(item.ImageName2);
@@ -514,8 +516,10 @@ namespace RendaLio.MainForms
 
                         MessageBoxHelper.ShowInformation(this, "MSG_Export_Card_Successfully");
                     }
+                    folderBrowserDialog.Dispose();
                 }
             }
+            frmCardExport.Dispose();
         }
 
         /// <summary>

@@ -112,6 +112,7 @@ namespace RendaLio.MainForms
                         {
                             // After unplugging, the previous bitmap is no longer passed to
                             // ReadScanImageData, so the next read starts without it.
+                            if (oldBitmap != null) oldBitmap.Dispose();
                             oldBitmap = null;
                             bgWork.ReportProgress(0, AppGlobalVariable.Language.FindText("Title_Scan_Device_State_0"));
                             Thread.Sleep(100);
@@ -181,7 +182,10 @@ namespace RendaLio.MainForms
                     newImage.RotateFlip(RotateFlipType.Rotate90FlipX);
                 }
 
+                // The page shown before is replaced, and no longer needed.
+                Image previous = this.picImage.Image;
                 this.picImage.Image = newImage;
+                if (previous != null) previous.Dispose();
 
                 this.FrmScanImage_tsbtnReScan.Enabled = this.picImage.Image != null;
             }
@@ -232,16 +236,20 @@ namespace RendaLio.MainForms
             
             if(dlg.ShowDialog(this) != DialogResult.OK)
             {
+                dlg.Dispose();
                 return;
             }
 
             try
             {
-                // A file that fails to load is ignored and the current image stays.
+                // A file that fails to load is reported and the current image stays.
                 this.picImage.Image = AppGlobalVariable.ABBYY.LoadBitmap(dlg.FileName);
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                MessageBoxHelper.ShowError(this, "MSG_UnKnow_Error", ex.Message);
+            }
+            dlg.Dispose();
         }
 
         private void FrmScanImage_tsbtnReScan_Click(object sender, EventArgs e)

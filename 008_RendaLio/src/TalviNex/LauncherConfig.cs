@@ -75,12 +75,14 @@ namespace TalviNex
                 try
                 {
                     XmlSerializer formatter = new XmlSerializer(typeof (LauncherConfigEntity));
-                    // The stream is not closed if Deserialize throws, so the catch's Save may hit
-                    // the file while that stream is still open.
-                    Stream fileStream = new FileStream(LauncherConfigPath, FileMode.Open, FileAccess.Read,
-                        FileShare.ReadWrite);
-                    AppConfig = (LauncherConfigEntity) formatter.Deserialize(fileStream);
-                    fileStream.Close();
+                    // The stream is closed before the catch's Save writes the file, also when
+                    // Deserialize throws.
+                    using (Stream fileStream = new FileStream(LauncherConfigPath, FileMode.Open, FileAccess.Read,
+                        FileShare.ReadWrite))
+                    {
+                        AppConfig = (LauncherConfigEntity) formatter.Deserialize(fileStream);
+                        fileStream.Close();
+                    }
                 }
                 catch (Exception exe)
                 {

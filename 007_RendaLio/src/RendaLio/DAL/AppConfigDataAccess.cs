@@ -47,9 +47,11 @@ namespace RendaLio.DAL
                     XmlSerializer xs = new XmlSerializer(typeof(AppConfigEntity));
                     // FileShare.ReadWrite lets the file be opened while another handle has it
                     // open.
-                    Stream stream = new FileStream(AppConfigFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    AppConfig = xs.Deserialize(stream) as AppConfigEntity;
-                    stream.Close();
+                    using (Stream stream = new FileStream(AppConfigFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    {
+                        AppConfig = xs.Deserialize(stream) as AppConfigEntity;
+                        stream.Close();
+                    }
                     return;
                 }
                 catch (Exception)
@@ -74,9 +76,11 @@ namespace RendaLio.DAL
                 if (!Directory.Exists(path)) Directory.CreateDirectory(path);
 
                 XmlSerializer xs = new XmlSerializer(typeof(AppConfigEntity));
-                Stream stream = new FileStream(AppConfigFilePath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
-                xs.Serialize(stream, AppConfig);
-                stream.Close();
+                using (Stream stream = new FileStream(AppConfigFilePath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
+                {
+                    xs.Serialize(stream, AppConfig);
+                    stream.Close();
+                }
             }
             catch (Exception)
             {

@@ -5,6 +5,7 @@ using RendaLio.DATA;
 using System.Drawing;
 using System.IO;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace RendaLio.DAL
 {
@@ -27,9 +28,10 @@ namespace RendaLio.DAL
             if (!string.IsNullOrEmpty(AppGlobalVariable.SearchKeyWord))
             {
                 // The keyword goes inside quoted literals of the RowFilter expression, so single
-                // quotes are doubled to keep the expression parseable. It is matched against seven
+                // quotes are doubled and the wildcard and bracket characters are bracketed to keep
+                // the expression parseable and match them as themselves. It is matched against seven
                 // text columns, but not phone, email or AllText.
-                searchCondition += string.Format(" And (CName like '%{0}%' Or EName like '%{0}%' Or Company like '%{0}%' Or WebSite like '%{0}%' Or Address1 like '%{0}%' Or Address2 like '%{0}%' Or Comment like '%{0}%')", AppGlobalVariable.SearchKeyWord.Replace("'", "''"));
+                searchCondition += string.Format(" And (CName like '%{0}%' Or EName like '%{0}%' Or Company like '%{0}%' Or WebSite like '%{0}%' Or Address1 like '%{0}%' Or Address2 like '%{0}%' Or Comment like '%{0}%')", Regex.Replace(AppGlobalVariable.SearchKeyWord, @"[\[\]*%]", "[$0]").Replace("'", "''"));
             }
 
             // Each search condition must be a complete RowFilter expression, because it is
@@ -130,7 +132,7 @@ namespace RendaLio.DAL
 
             if (!string.IsNullOrEmpty(AppGlobalVariable.SearchKeyWord))
             {
-                searchCondition += string.Format(" And (CName like '%{0}%' Or EName like '%{0}%' Or Company like '%{0}%' Or WebSite like '%{0}%' Or Address1 like '%{0}%' Or Address2 like '%{0}%' Or Comment like '%{0}%')", AppGlobalVariable.SearchKeyWord.Replace("'", "''"));
+                searchCondition += string.Format(" And (CName like '%{0}%' Or EName like '%{0}%' Or Company like '%{0}%' Or WebSite like '%{0}%' Or Address1 like '%{0}%' Or Address2 like '%{0}%' Or Comment like '%{0}%')", Regex.Replace(AppGlobalVariable.SearchKeyWord, @"[\[\]*%]", "[$0]").Replace("'", "''"));
             }
 
             foreach (string s in AppGlobalVariable.SearchConditions)

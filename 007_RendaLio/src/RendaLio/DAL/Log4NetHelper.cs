@@ -34,7 +34,7 @@ namespace RendaLio.DAL
             else
             {
                 //如果最后有:,则消除
-                if (message.IndexOf(":") > -1 && message.IndexOf(":") == message.Length - 1)
+                if (message.IndexOf(":") > -1 && message.LastIndexOf(":") == message.Length - 1)
                 {
                     message = message.Remove(message.Length - 1);
                 }

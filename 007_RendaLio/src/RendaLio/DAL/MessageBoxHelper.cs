@@ -25,7 +25,7 @@ namespace RendaLio.DAL
             if (string.IsNullOrEmpty(textValue))
                 textValue = textName;
 
-            MessageBox.Show(owner, string.Format(textValue, dynamicText), AppGlobalVariable.Language.FindText("AppName"), MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+            MessageBox.Show(owner, string.Format(textValue, dynamicText), AppGlobalVariable.Language.FindText("AppName"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
         }
 
         public static DialogResult ShowQuestion(IWin32Window owner, string textName, params string[] dynamicText)

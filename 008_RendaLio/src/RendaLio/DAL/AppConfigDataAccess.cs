@@ -65,9 +65,11 @@ namespace RendaLio.DAL
                 try
                 {
                     XmlSerializer xs = new XmlSerializer(typeof(AppConfigEntity));
-                    Stream fs = new FileStream(AppConfigFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    AppConfig = (AppConfigEntity)xs.Deserialize(fs);
-                    fs.Close();
+                    using (Stream fs = new FileStream(AppConfigFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    {
+                        AppConfig = (AppConfigEntity)xs.Deserialize(fs);
+                        fs.Close();
+                    }
                 }
                 catch (Exception)
                 {
@@ -96,9 +98,11 @@ namespace RendaLio.DAL
                 XmlSerializer xs = new XmlSerializer(typeof(AppConfigEntity));
                 // FileMode.Create truncates an existing file, so a failed Serialize can leave it
                 // partly written.
-                Stream fs = new FileStream(AppConfigFilePath, FileMode.Create, FileAccess.Write,FileShare.ReadWrite);
-                xs.Serialize(fs, AppConfig);
-                fs.Close();
+                using (Stream fs = new FileStream(AppConfigFilePath, FileMode.Create, FileAccess.Write,FileShare.ReadWrite))
+                {
+                    xs.Serialize(fs, AppConfig);
+                    fs.Close();
+                }
             }
             catch (Exception)
             {

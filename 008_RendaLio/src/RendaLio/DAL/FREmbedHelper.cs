@@ -1183,14 +1183,22 @@ namespace RendaLio.DAL
 
         #region FR Function Asynchronous implement
         /// <summary>
-        /// Worker for PreprocessImage. An exception here escapes onto the thread pool, and the Done
-        /// event is then not raised.
+        /// Worker for PreprocessImage. An exception here is reported through the Done event as its
+        /// error message.
         /// </summary>
         private void AsyncPreprocessImage(object state)
         {
             string errorMessage = string.Empty;
             RecognizeCardEntity cardEntity = (RecognizeCardEntity)state;
-            Bitmap outBitmap = this.PreprocessImage(cardEntity.CardImage, out errorMessage);
+            Bitmap outBitmap = null;
+            try
+            {
+                outBitmap = this.PreprocessImage(cardEntity.CardImage, out errorMessage);
+            }
+            catch (Exception ex)
+            {
+                errorMessage = ex.Message;
+            }
 
             if (this.OnPreprocessImageDone != null)
             {
@@ -1201,7 +1209,15 @@ namespace RendaLio.DAL
         {
             string errorMessage = string.Empty;
             RecognizeCardEntity cardEntity = (RecognizeCardEntity)state;
-            IList<Rectangle> rectsRect = this.GetTextLines(cardEntity.CardImage, out errorMessage);
+            IList<Rectangle> rectsRect = new List<Rectangle>();
+            try
+            {
+                rectsRect = this.GetTextLines(cardEntity.CardImage, out errorMessage);
+            }
+            catch (Exception ex)
+            {
+                errorMessage = ex.Message;
+            }
             if (this.OnGetTextLinesDone != null)
             {
                 OnGetTextLinesDone(rectsRect, errorMessage);
@@ -1215,7 +1231,15 @@ namespace RendaLio.DAL
         {
             string errorMessage = string.Empty;
             RecognizeCardEntity cardEntity = (RecognizeCardEntity)state;
-            DATA.BusinessCardInfo cardInfo = this.RecognizeBusinessCard(cardEntity, out errorMessage);
+            DATA.BusinessCardInfo cardInfo = null;
+            try
+            {
+                cardInfo = this.RecognizeBusinessCard(cardEntity, out errorMessage);
+            }
+            catch (Exception ex)
+            {
+                errorMessage = ex.Message;
+            }
 
             if (this.OnRecognizeBusinessCardDone != null)
             {
@@ -1487,6 +1511,7 @@ namespace RendaLio.DAL
         private DATA.FINE_IMAGE LoadFineImage(Bitmap inBmp)
         {
             DATA.FINE_IMAGE fineImage = new DATA.FINE_IMAGE();
+            Bitmap sourceBmp = inBmp;
             #region Support Resoltion works
             // The engine is only given these three depths. Other formats, such as 32-bit ARGB or
             // 16-bit, have to be converted first.
@@ -1507,7 +1532,7 @@ namespace RendaLio.DAL
                     }
                     // A clone is taken because tempBmp is disposed at the end of the using block.
                     // The clone replaces only the local reference, so the caller's bitmap is left
-                    // unchanged.
+                    // unchanged; the clone is disposed once its pixels are copied.
                     inBmp = (Bitmap)tempBmp.Clone();
                 }
             }
@@ -1553,6 +1578,7 @@ namespace RendaLio.DAL
 
             Marshal.Copy(bytes, 0, imagePtr, len);
             inBmp.UnlockBits(imageData);
+            if (inBmp != sourceBmp) inBmp.Dispose();
 
             return fineImage;
         }
@@ -1578,6 +1604,13 @@ namespace RendaLio.DAL
             }
             #endregion Find out support pixel format(Recognition SDK not support)
             Bitmap inBmp = new Bitmap(width, height, pixelFormat);
+            if (pixelFormat == PixelFormat.Format8bppIndexed)
+            {
+                // An 8-bit engine image holds grey levels, not indexes into the default palette.
+                ColorPalette palette = inBmp.Palette;
+                for (int i = 0; i < 256; i++) palette.Entries[i] = Color.FromArgb(i, i, i);
+                inBmp.Palette = palette;
+            }
             BitmapData imageData = inBmp.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, inBmp.PixelFormat);
             // This copy assumes the engine's rows have the same stride GDI+ computes for this
             // width and format. The length is taken from the new bitmap, not from the engine
@@ -1650,6 +1683,7 @@ namespace RendaLio.DAL
                     rectsPen.Width = 1;
                     completeDraw.DrawRectangle(rectsPen, temp);
                 }
+                rectsPen.Dispose();
             }
             return inBmp;
         }

@@ -26,7 +26,7 @@ namespace RendaLio.DAL
                 // Only a colon at the very end is removed; other colons stay.
                 if (message.IndexOf(":") > -1)
                 {
-                    if (message.IndexOf(":") == message.Length - 1)
+                    if (message.LastIndexOf(":") == message.Length - 1)
                     {
                         message = message.Remove(message.Length - 1);
                     }

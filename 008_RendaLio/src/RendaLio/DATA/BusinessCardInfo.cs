@@ -157,11 +157,10 @@ namespace RendaLio.DATA
                             int length = before.Length + after.Length;
                             if (fullText.Length > length + 7)
                             {
-                                // Only the first match is used. If "after" comes before "before"
-                                // in the full text, the Substring length is negative and the catch
-                                // returns the raw field.
-                                int beforeIndex = fullText.IndexOf(before);
-                                int afterIndex = fullText.IndexOf(after);
+                                // Only the first match is used, and "after" is searched behind
+                                // "before"; an empty part counts as not found.
+                                int beforeIndex = before.Length == 0 ? -1 : fullText.IndexOf(before);
+                                int afterIndex = after.Length == 0 ? -1 : fullText.IndexOf(after, beforeIndex > -1 ? beforeIndex + before.Length : 0);
                                 if (beforeIndex > -1 && afterIndex > -1)
                                 {
                                     result += before +
@@ -170,16 +169,15 @@ namespace RendaLio.DATA
                                 }
                                 else if (beforeIndex > -1)
                                 {
-                                    // Only the prefix matched, so exactly 7 characters after it
+                                    // Only the prefix matched, so up to 7 characters after it
                                     // are taken, the same width as the marker.
-                                    result += before + fullText.Substring(beforeIndex + before.Length, 7) + after + " ";
+                                    result += before + fullText.Substring(beforeIndex + before.Length, Math.Min(7, fullText.Length - beforeIndex - before.Length)) + after + " ";
                                 }
                                 else if (afterIndex > -1)
                                 {
-                                    // Only the suffix matched, so the 7 characters just before it
-                                    // are taken. If the suffix sits within 7 characters of the
-                                    // start, this throws and the catch returns the raw field.
-                                    result += before + fullText.Substring(afterIndex - 7, 7) + after + " ";
+                                    // Only the suffix matched, so up to 7 characters just before
+                                    // it are taken.
+                                    result += before + fullText.Substring(Math.Max(0, afterIndex - 7), Math.Min(7, afterIndex)) + after + " ";
                                 }
                                 else
                                 {

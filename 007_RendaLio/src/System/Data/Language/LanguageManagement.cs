@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 using System.Windows.Forms;
 
@@ -43,7 +44,7 @@ namespace System.Data.Language
         {
             LanguageEntity item;
 
-            foreach (ToolStripMenuItem TSMI in ctr.Items)
+            foreach (ToolStripMenuItem TSMI in ctr.Items.OfType<ToolStripMenuItem>())
             {
                 item = _language.GetEntity(TSMI.Name);
                 if (item.HasText)
@@ -100,7 +101,7 @@ namespace System.Data.Language
                 else if (TSL is ToolStripSplitButton)
                 {
                     ToolStripSplitButton TSSB = TSL as ToolStripSplitButton;
-                    foreach (ToolStripMenuItem TSMI in TSSB.DropDownItems)
+                    foreach (ToolStripMenuItem TSMI in TSSB.DropDownItems.OfType<ToolStripMenuItem>())
                     {
                         item = _language.GetEntity(TSMI.Name);
                         if (item.HasText)
@@ -112,7 +113,7 @@ namespace System.Data.Language
                 else if (TSL is ToolStripDropDownButton)
                 {
                     ToolStripDropDownButton TSDDB = TSL as ToolStripDropDownButton;
-                    foreach (ToolStripMenuItem TSMI in TSDDB.DropDownItems)
+                    foreach (ToolStripMenuItem TSMI in TSDDB.DropDownItems.OfType<ToolStripMenuItem>())
                     {
                         item = _language.GetEntity(TSMI.Name);
                         if (item.HasText)
@@ -268,7 +269,7 @@ namespace System.Data.Language
                 this.Text = string.Empty;
             else
                 this.Text = _foundText;
-            ToolTip = _foundTip;
+            ToolTip = string.IsNullOrEmpty(_foundTip) ? toolTip : _foundTip;
         }
 
         /// <summary>

@@ -54,9 +54,8 @@ namespace System.Data.Language
                 Text = _foundText;
             }
 
-            // The toolTip argument is never used; the tooltip comes only from the '~' suffix of
-            // text.
-            ToolTip = _foundTip;
+            // The '~' suffix of text wins; without one the toolTip argument is the tooltip.
+            ToolTip = string.IsNullOrEmpty(_foundTip) ? toolTip : _foundTip;
             
         }
 

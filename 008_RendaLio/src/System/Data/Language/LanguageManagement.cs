@@ -87,9 +87,13 @@ namespace System.Data.Language
 
             foreach (object obj in ctr.Items)
             {
-                // Hard cast: a top-level item that is not a ToolStripMenuItem, such as a separator
-                // or combo box, throws InvalidCastException.
-                ToolStripMenuItem item = (ToolStripMenuItem)obj;
+                // A top-level item that is not a ToolStripMenuItem, such as a separator or combo
+                // box, is skipped.
+                ToolStripMenuItem item = obj as ToolStripMenuItem;
+                if (item == null)
+                {
+                    continue;
+                }
 
                 entity = _language.GetEntity(item.Name);
 
