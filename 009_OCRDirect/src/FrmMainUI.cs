@@ -776,7 +776,7 @@ namespace OCRDirect
             // A worker stopped by an error, such as an engine that failed to load, reports it.
             if (e.Error != null)
             {
-                MessageBoxHelper.ShowError(this, "MSG_UnKnow_Error", e.Error.Message);
+                MessageBoxHelper.ShowError(this, "MSG_UnKnow_Error", e.Error.ToString());
             }
         }
         #endregion
