@@ -11,7 +11,7 @@ namespace RendaLio.Controls
     {
         Point pot;
         /// <summary>
-        /// Pre-crop copies, newest on top. Only cropping pushes here; rotating and mirroring are not
+        /// Pre-crop images, newest on top. Only cropping pushes here; rotating and mirroring are not
         /// recorded.
         /// </summary>
         Stack<Bitmap> unDoBitmap = new Stack<Bitmap>();
