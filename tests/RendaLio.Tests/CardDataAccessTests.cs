@@ -17,7 +17,7 @@ namespace RendaLio.Tests
         public CardDataAccessTests()
         {
             folder = TestPaths.NewFolder();
-            string shipped = Path.Combine(TestPaths.OutputFolder, "..", "001_RendaLio", "Data", "DB", "BusinessCard.mdb");
+            string shipped = Path.Combine(TestPaths.OutputFolder, "..", "RendaLio", "Data", "DB", "BusinessCard.mdb");
             Directory.CreateDirectory(Path.Combine(folder, "Data", "DB"));
             File.Copy(shipped, Path.Combine(folder, "Data", "DB", "BusinessCard.mdb"));
 
