@@ -131,15 +131,15 @@ namespace ECMConnectors {
 
                     // The database is the first segment of path. For example, "Sales/Invoices"
                     // gives "Sales", and a path without '/' is used whole.
-                    string _database = path;
+                    string database = path;
                 
-                    if (-1 < _database.IndexOf('/')) {
+                    if (-1 < database.IndexOf('/')) {
                         // Cuts from the first '/' to the end. For "Sales/Inv", IndexOf is 5 and
                         // Length is 9, so 4 characters go.
-                        _database = _database.Remove(_database.IndexOf('/'), _database.Length - _database.IndexOf('/'));
+                        database = database.Remove(database.IndexOf('/'), database.Length - database.IndexOf('/'));
                     }
 
-                    if (!_connection.SetParameter("database", _database)) {
+                    if (!_connection.SetParameter("database", database)) {
                         throw new Exception(_connection.GetLastError());
                     }
                     _connection.ClearLastError();
@@ -150,7 +150,7 @@ namespace ECMConnectors {
                     }
 
                         List<string> objTypes;
-                        _getNonBinaryObjTypes(out objTypes, _database);
+                        _getNonBinaryObjTypes(out objTypes, database);
                         _recursNodes(nodes, ref nodesLst, "", 2, objTypes.ToArray(), new string[0]);
             }
         }
@@ -198,14 +198,14 @@ namespace ECMConnectors {
             // An empty PathId returns an empty list without touching the connection.
             if (0 < PathId.Length) {
 
-                string _database = Path;
+                string database = Path;
                 // Same first-segment rule as in GetPathNodes. For example, "Sales/Invoices"
                 // selects "Sales".
-                if (-1 < _database.IndexOf('/')) {
-                    _database = _database.Remove(_database.IndexOf('/'), _database.Length - _database.IndexOf('/'));
+                if (-1 < database.IndexOf('/')) {
+                    database = database.Remove(database.IndexOf('/'), database.Length - database.IndexOf('/'));
                 }
 
-                if (!_connection.SetParameter("database", _database)) {
+                if (!_connection.SetParameter("database", database)) {
                     throw new Exception(_connection.GetLastError());
                 }
                 // A PathId not found in _pathID_Type gives an empty list rather than an error.
