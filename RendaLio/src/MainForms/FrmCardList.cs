@@ -165,7 +165,7 @@ namespace RendaLio.MainForms
             // so that array must list names in the same order as the grid's columns in the
             // designer; entry 0 lines up with the hidden Id column. An entry is used as written,
             // so "[Position]" keeps its brackets in the expression.
-            string sortExpresstion = sortColumnName[e.ColumnIndex] + " " + clickedColumn.Tag.ToString();
+            string sortExpression = sortColumnName[e.ColumnIndex] + " " + clickedColumn.Tag.ToString();
 
             // Any existing condition for this column is removed and the new one goes in at the
             // front, so the most recent click is the primary sort and earlier columns keep their
@@ -187,7 +187,7 @@ namespace RendaLio.MainForms
                 AppGlobalVariable.OrderConditions.Remove(previousOrder);
             }
 
-            AppGlobalVariable.OrderConditions.Insert(0, sortExpresstion);
+            AppGlobalVariable.OrderConditions.Insert(0, sortExpression);
 
             this.InitCardList();
         }
