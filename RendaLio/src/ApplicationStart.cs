@@ -163,7 +163,7 @@ namespace RendaLio
             Process currentPro = Process.GetCurrentProcess();
             // Copies are matched by the original file name in the version resource, so a renamed
             // executable is still found.
-            String moudle = Process.GetCurrentProcess().MainModule.FileVersionInfo.OriginalFilename;
+            String moduleName = Process.GetCurrentProcess().MainModule.FileVersionInfo.OriginalFilename;
             Process[] oProcess = Process.GetProcesses();
             foreach (Process p in oProcess)
             {
@@ -173,7 +173,7 @@ namespace RendaLio
                 {
                     // Reading MainModule throws for system processes and those of other bitness or
                     // privileges; such processes are skipped.
-                    if (p.MainModule.FileVersionInfo.OriginalFilename == moudle)
+                    if (p.MainModule.FileVersionInfo.OriginalFilename == moduleName)
                     {
                         result = p;
                         break;
