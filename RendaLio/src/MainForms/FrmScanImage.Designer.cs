@@ -112,7 +112,7 @@ namespace RendaLio.MainForms
             this.FrmScanImage_tsbtnSave.Name = "FrmScanImage_tsbtnSave";
             this.FrmScanImage_tsbtnSave.Size = new System.Drawing.Size(35, 45);
             this.FrmScanImage_tsbtnSave.Text = "保存";
-            this.FrmScanImage_tsbtnSave.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.FrmScanImage_tsbtnSave.Click += new System.EventHandler(this.tsbtnSave_Click);
             // 
             // FrmScanImage_tsbtnClose
             // 

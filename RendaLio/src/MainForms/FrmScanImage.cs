@@ -209,7 +209,7 @@ namespace RendaLio.MainForms
         /// Save button. It returns OK only when an image is shown, so the caller's Image getter
         /// does not meet a null image.
         /// </summary>
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void tsbtnSave_Click(object sender, EventArgs e)
         {
             if (this.picImage.Image == null)
             {
