@@ -201,11 +201,9 @@ namespace RendaLio.MainForms
             if (e.Button == MouseButtons.Right)
             {
                 DataGridView.HitTestInfo info = this.dataGridViewCardList.HitTest(e.X, e.Y);
-                int cellIndex = info.ColumnIndex;
-                int rowIndex = -1;
                 // The menu opens only on the header row (RowIndex -1) over a real column
                 // (ColumnIndex not -1). Right-clicks on cells or empty space are ignored.
-                if (cellIndex != rowIndex && info.RowIndex == -1)
+                if (info.ColumnIndex != -1 && info.RowIndex == -1)
                 {
                     // The menu is built only once. Its checks match column visibility at that
                     // moment, and CheckOnClick together with CheckedChanged keeps them matched
@@ -281,8 +279,7 @@ namespace RendaLio.MainForms
                 this.txtCurrentPage.Text = this.txtTotalPage.Text;
             }
 
-            int pageNo = Convert.ToInt32(this.txtCurrentPage.Text);
-            AppGlobalVariable.CurrentPageIndex = pageNo;
+            AppGlobalVariable.CurrentPageIndex = Convert.ToInt32(this.txtCurrentPage.Text);
             this.InitCardList();
         }
         #endregion
