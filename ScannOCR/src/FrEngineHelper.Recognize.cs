@@ -7,7 +7,7 @@ namespace ScannOCR
     public partial class FrEngineHelper
     {
         /// <summary>
-        /// Recognises RecognizeImagePath in RecoginzeLanguages with CurrentFREngine and exports the
+        /// Recognises RecognizeImagePath in RecognizeLanguages with CurrentFREngine and exports the
         /// text to ExportFilePath in ExportFileFormat. Progress modes: 1 before recognition, 2
         /// recognising, 3 exporting, then 100 when done or 101 when cancelled. The document is
         /// released here, before UnloadEngine runs. Without a loaded engine there is nothing to do.
@@ -23,7 +23,7 @@ namespace ScannOCR
             {
                 document.AddImageFile(RecognizeImagePath, null, null);
                 IDocumentProcessingParams processingParams = CurrentFREngine.CreateDocumentProcessingParams();
-                processingParams.PageProcessingParams.RecognizerParams.SetPredefinedTextLanguage(string.Join(",", RecoginzeLanguages ?? new string[0]));
+                processingParams.PageProcessingParams.RecognizerParams.SetPredefinedTextLanguage(string.Join(",", RecognizeLanguages ?? new string[0]));
 
                 document.OnProgress += Document_RecognitionOnProgress;
                 document.Process(processingParams);

@@ -27,7 +27,7 @@ namespace ScannOCR
         public event RecognizeDoneHandle OnRecognizeDone;
 
         public string RecognizeImagePath;
-        public string[] RecoginzeLanguages;
+        public string[] RecognizeLanguages;
         public string ExportFilePath;
         public FileExportFormatEnum ExportFileFormat;
         #endregion

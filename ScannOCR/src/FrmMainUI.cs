@@ -336,7 +336,7 @@ namespace ScannOCR
                         // The engine reads the page from a temporary BMP file, not from the
                         // canvas. This file is deleted when the run is done.
                         frHelper.RecognizeImagePath = frHelper.GetTempFileName() + ".bmp";
-                        frHelper.RecoginzeLanguages = AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages;
+                        frHelper.RecognizeLanguages = AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages;
                         frHelper.ExportFilePath = saveFileDlg.FileName;
                         frHelper.ExportFileFormat = AppConfigDataAccess.AppConfig.ABBYYSetting.ExportFormat;
                         picImage.Image.Save(frHelper.RecognizeImagePath, System.Drawing.Imaging.ImageFormat.Bmp);

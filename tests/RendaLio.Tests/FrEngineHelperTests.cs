@@ -34,7 +34,7 @@ namespace RendaLio.Tests
             helper.CurrentFREngine = engine;
             helper.HasEngineExist = engine != null;
             helper.RecognizeImagePath = Path.Combine(folder, "page.bmp");
-            helper.RecoginzeLanguages = AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages;
+            helper.RecognizeLanguages = AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages;
             helper.ExportFilePath = Path.Combine(folder, "export" + ext);
             helper.ExportFileFormat = format;
             using (Bitmap page = new Bitmap(1200, 300, PixelFormat.Format24bppRgb))
