@@ -299,7 +299,7 @@ namespace ScannOCR
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "全文识别";
             this.TopMost = true;
-            this.Load += new System.EventHandler(this.FrmScanImage_Load);
+            this.Load += new System.EventHandler(this.FrmMainUI_Load);
             this.Shown += new System.EventHandler(this.FrmMainUI_Shown);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FrmMainUI_FormClosed);
             this.panelImage.ResumeLayout(false);

@@ -44,7 +44,7 @@ namespace ScannOCR
         public FrmMainUI()
         {
             InitializeComponent();
-            this.FormClosing += new FormClosingEventHandler(FrmScanImage_FormClosing);
+            this.FormClosing += new FormClosingEventHandler(FrmMainUI_FormClosing);
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace ScannOCR
         /// Opens the scanner, sends the settings and hooks the engine helper, shows the idle title
         /// and closes the splash. The scan itself starts from the toolbar toggle.
         /// </summary>
-        private void FrmScanImage_Load(object sender, EventArgs e)
+        private void FrmMainUI_Load(object sender, EventArgs e)
         {
             AppGlobalVariable.UsbScan.CheckDeviceExist();
             InitializeData();
@@ -124,7 +124,7 @@ namespace ScannOCR
         /// <summary>
         /// Cancels the scan worker and waits until it has stopped before the form goes away.
         /// </summary>
-        private void FrmScanImage_FormClosing(object sender, FormClosingEventArgs e)
+        private void FrmMainUI_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (bgWork.IsBusy)
             {
