@@ -224,7 +224,7 @@ namespace ScannOCR
                     else pic.RotateFlip(RotateFlipType.RotateNoneFlipX);
                     // The frame shown before is replaced, and no longer needed.
                     Image previous = picImage.Image;
-                    picImage.Image = (Image)pic;
+                    picImage.Image = pic;
                     if (previous != null) previous.Dispose();
                     // Save, recognise and preprocess are enabled only while the canvas holds an
                     // image.
@@ -262,7 +262,7 @@ namespace ScannOCR
                 {
                     // A file that fails to load is reported and leaves the current image as it
                     // was. The buttons below still follow whether any image is shown.
-                    picImage.Image = (Image)AppGlobalVariable.ABBYY.LoadBitmap(dlg.FileName);
+                    picImage.Image = AppGlobalVariable.ABBYY.LoadBitmap(dlg.FileName);
                 }
                 catch (Exception ex)
                 {
@@ -460,11 +460,11 @@ namespace ScannOCR
             string tempLanguage = AppConfigDataAccess.AppConfig.StartLanguage;
             // The language is saved before the dialog opens, so the controls are retranslated only
             // when the setting actually changed.
-            if (((Form)frm).ShowDialog(this) == DialogResult.OK)
+            if (frm.ShowDialog(this) == DialogResult.OK)
             {
                 if (tempLanguage != AppConfigDataAccess.AppConfig.StartLanguage)
                 {
-                    AppGlobalVariable.Language.ChangeLanguage(AppConfigDataAccess.AppConfig.StartLanguage, (Control)this);
+                    AppGlobalVariable.Language.ChangeLanguage(AppConfigDataAccess.AppConfig.StartLanguage, this);
                 }
             }
         }
