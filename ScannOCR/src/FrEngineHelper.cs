@@ -11,7 +11,7 @@ namespace ScannOCR
     public partial class FrEngineHelper
     {
 
-        #region fileds
+        #region fields
         /// <summary>
         /// Both flags are shared between the UI thread and the worker with no locking; CancelAsync
         /// polls IsBusy.
