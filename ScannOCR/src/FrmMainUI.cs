@@ -37,7 +37,7 @@ namespace ScannOCR
             }
         }
 
-        private string messageFormat = "手动识别 - {0}";
+        private string titleFormat = "手动识别 - {0}";
         public FrEngineHelper frHelper = null;
         private bool exitApp = false;
 
@@ -92,7 +92,7 @@ namespace ScannOCR
         {
             AppGlobalVariable.UsbScan.CheckDeviceExist();
             InitializeData();
-            this.Text = string.Format(messageFormat, string.Empty);
+            this.Text = string.Format(titleFormat, string.Empty);
             ApplicationSplash.Close();
         }
 
@@ -235,7 +235,7 @@ namespace ScannOCR
                 else
                     if (e.ProgressPercentage == 0)
                     {
-                        this.Text = string.Format(messageFormat, e.UserState.ToString());
+                        this.Text = string.Format(titleFormat, e.UserState.ToString());
                     }
         }
 
@@ -491,7 +491,7 @@ namespace ScannOCR
                     bgWork.CancelAsync();
                 }
                 // Clears the device status that the worker wrote into the title.
-                this.Text = string.Format(messageFormat, string.Empty);
+                this.Text = string.Format(titleFormat, string.Empty);
             }
         }
     }
