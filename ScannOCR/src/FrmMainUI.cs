@@ -172,7 +172,7 @@ namespace ScannOCR
                                 if (AppGlobalVariable.UsbScan.DataInfo.Status == MSDC_VENDOR_DATA_STATUS_ENUM.MSDC_VENDOR_DATA_STATUS_NOT_READY)
                                 {
                                     bgWork.ReportProgress(0, AppGlobalVariable.Language.FindText("Title_Scan_Device_State_1"));
-                                    // An idle device skips the read and the DoEvents call, and
+                                    // Data not ready yet skips the read and the DoEvents call, and
                                     // polls again straight away.
                                     continue;
                                 }
