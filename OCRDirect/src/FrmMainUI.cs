@@ -27,7 +27,7 @@ namespace OCRDirect
         private bool exitApp = false;
         private FrmTestForm frmTest = null;
 
-        private bool isRecognizeing = false;
+        private bool isRecognizing = false;
         private Queue<Bitmap> imgDatas = new Queue<Bitmap>();
         private IEngine CurrentFREngine = null;
         private bool cancellationRecognize = false;
@@ -98,9 +98,9 @@ namespace OCRDirect
             // Without an open device every scanner call goes out with handle 0.
             AppGlobalVariable.UsbScan.CheckDeviceExist();
             InitializeData();
-            // SetLanugeText translates again the language key that SetMessage keeps in lblMessage.Tag.
+            // SetLanguageText translates again the language key that SetMessage keeps in lblMessage.Tag.
             SetMessage("FrmMainUI_Title_Status_0");
-            SetLanugeText();
+            SetLanguageText();
             bgWorkScan.RunWorkerAsync();
             bgWorkRecognize.RunWorkerAsync();
             ApplicationSplash.Close();
@@ -328,7 +328,7 @@ namespace OCRDirect
 
         private void SetMessage(string msgLngCode)
         {
-            // The key is kept in Tag so that SetLanugeText can translate the current message again
+            // The key is kept in Tag so that SetLanguageText can translate the current message again
             // after the interface language changes.
             this.lblMessage.Tag = msgLngCode;
             this.lblMessage.Text = AppGlobalVariable.Language.FindText(msgLngCode);
@@ -346,7 +346,7 @@ namespace OCRDirect
             }
         }
 
-        private void SetLanugeText()
+        private void SetLanguageText()
         {
             this.toolTip1.SetToolTip(this, this.Text);
             this.toolTip1.SetToolTip(this.lblMessage, this.lblMessage.Text);
@@ -427,7 +427,7 @@ namespace OCRDirect
                     if (AppConfigDataAccess.AppConfig.StartLanguage != oldLang)
                     {
                         AppGlobalVariable.Language.ChangeLanguage(AppConfigDataAccess.AppConfig.StartLanguage, null);
-                        SetLanugeText();
+                        SetLanguageText();
                     }
 
                     if (!toCheckedLanguage.Equals(AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages))
@@ -453,7 +453,7 @@ namespace OCRDirect
         #endregion
 
         #endregion
-        #region backgroup
+        #region background
         #region 扫描
         private void bgWorkScan_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -482,7 +482,7 @@ namespace OCRDirect
                                 bgWorkScan.ReportProgress(100, imgFinished.Clone());
                                 imgFinished.Dispose();
                             }
-                            else if (!isRecognizeing)
+                            else if (!isRecognizing)
                             {
                                 bgWorkScan.ReportProgress(0, "FrmMainUI_Title_Status_0");
                             }
@@ -624,7 +624,7 @@ namespace OCRDirect
             {
                 if (ImageData.Count > 0)
                 {
-                    isRecognizeing = true;
+                    isRecognizing = true;
                     Bitmap img;
                     lock (imgDatas) img = ImageData.Count > 0 ? ImageData.Dequeue() : null;
 
@@ -641,11 +641,11 @@ namespace OCRDirect
                             RecognizeImageData(img);
                         }
                     }
-                    isRecognizeing = false;
+                    isRecognizing = false;
                 }
                 else
                 {
-                    isRecognizeing = false;
+                    isRecognizing = false;
                     System.Threading.Thread.Sleep(100);
                 }
             }
