@@ -110,7 +110,7 @@ namespace OCRDirect
         /// -1 resets and shows the bar and 101 hides it; any other value is the bar's value (0-100).
         /// It runs on the UI thread through Invoke, so the workers may call it.
         /// </summary>
-        private void ShowProcess(int percentage)
+        private void ShowProgress(int percentage)
         {
             if (percentage == -1)
             {
@@ -300,7 +300,7 @@ namespace OCRDirect
         private void Document_RecognitionOnProgress(FRDocument sender, int percentage, ref bool cancel)
         {
             bgWorkRecognize.ReportProgress(0, "FrmMainUI_Title_Status_Recognition");
-            ShowProcess(percentage);
+            ShowProgress(percentage);
             // Passing CancellationPending back stops the engine mid-page when the recognition
             // worker is cancelled.
             cancel = bgWorkRecognize.CancellationPending;
@@ -309,7 +309,7 @@ namespace OCRDirect
         private void Document_ExportOnProgress(FRDocument sender, int percentage, ref bool cancel)
         {
             bgWorkRecognize.ReportProgress(0, "FrmMainUI_Title_Status_Exporting");
-            ShowProcess(percentage);
+            ShowProgress(percentage);
             cancel = bgWorkRecognize.CancellationPending;
         }
 
@@ -734,7 +734,7 @@ namespace OCRDirect
             FRDocument document = null;
             try
             {
-                ShowProcess(-1);
+                ShowProgress(-1);
                 img.Save(imageFile, ImageFormat.Png);
 
                 IDocumentProcessingParams processingParams = CurrentFREngine.CreateDocumentProcessingParams();
@@ -767,7 +767,7 @@ namespace OCRDirect
                 img.Dispose();
                 AppGlobalFunction.DeleteFile(imageFile);
                 AppGlobalFunction.DeleteFile(textFile);
-                ShowProcess(101);
+                ShowProgress(101);
             }
         }
 
