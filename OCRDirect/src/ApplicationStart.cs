@@ -51,8 +51,7 @@ namespace OCRDirect
         {
             get
             {
-                FrmMainUI f = ApplicationStart.frmMainUI;
-                return f;
+                return ApplicationStart.frmMainUI;
             }
         }
 

@@ -140,12 +140,10 @@ namespace OCRDirect
             string tempFileDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Temp");
             if (!Directory.Exists(tempFileDir))
             {
-                DirectoryInfo dirInfo = Directory.CreateDirectory(tempFileDir);
+                Directory.CreateDirectory(tempFileDir);
             }
 
-            string tempFileName = Path.Combine(tempFileDir, fileName);
-
-            return tempFileName;
+            return Path.Combine(tempFileDir, fileName);
         }
 
         #region FRECommon
