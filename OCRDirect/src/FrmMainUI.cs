@@ -413,14 +413,14 @@ namespace OCRDirect
             {
                 this.btnExSetting.Pushed = true;
 
-                FrmOcrDirectAppSetting fras = new FrmOcrDirectAppSetting(false);
-                fras.StartPosition = FormStartPosition.CenterScreen;
+                FrmOcrDirectAppSetting frmSetting = new FrmOcrDirectAppSetting(false);
+                frmSetting.StartPosition = FormStartPosition.CenterScreen;
                 // The old values are captured before the dialog opens, so any changes can be
                 // detected after OK.
                 string oldLang = AppConfigDataAccess.AppConfig.StartLanguage;
-                string[] toCheckedLanguage = AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages;
+                string[] oldSelectedLanguages = AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages;
 
-                if (fras.ShowDialog(this) == DialogResult.OK)
+                if (frmSetting.ShowDialog(this) == DialogResult.OK)
                 {
                     if (AppConfigDataAccess.AppConfig.StartLanguage != oldLang)
                     {
@@ -428,7 +428,7 @@ namespace OCRDirect
                         SetLanguageText();
                     }
 
-                    if (!toCheckedLanguage.Equals(AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages))
+                    if (!oldSelectedLanguages.Equals(AppConfigDataAccess.AppConfig.ABBYYSetting.SelectedLanguages))
                     {
                         // This flag is read by the recognition loop, which restarts the engine
                         // before it recognises the next page.
