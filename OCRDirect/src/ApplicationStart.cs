@@ -156,7 +156,7 @@ namespace OCRDirect
             Process current = Process.GetCurrentProcess();
             // Copies are matched by the original file name in the version resource, so a renamed
             // executable is still recognized.
-            string productName = Process.GetCurrentProcess().MainModule.FileVersionInfo.OriginalFilename;
+            string fileName = Process.GetCurrentProcess().MainModule.FileVersionInfo.OriginalFilename;
 
             Process[] instanceList = Process.GetProcesses();
             foreach (Process runningInstance in instanceList)
@@ -172,7 +172,7 @@ namespace OCRDirect
                 {
                     // Reading MainModule throws for processes that cannot be accessed, and those
                     // processes are skipped.
-                    if (runningInstance.MainModule.FileVersionInfo.OriginalFilename == productName)
+                    if (runningInstance.MainModule.FileVersionInfo.OriginalFilename == fileName)
                     {
                         instance = runningInstance;
                         break;
