@@ -32,7 +32,7 @@ namespace PictureDirect
 
 
 
-        private bool isRecognizeing = false;
+        private bool isRecognizing = false;
 
         /// <summary>
         /// 取消识别
@@ -125,9 +125,9 @@ namespace PictureDirect
             // Without an open device every scanner call goes out with handle 0.
             AppGlobalVariable.UsbScan.CheckDeviceExist();
             InitializeData();
-            // SetLanugeText re-translates the language code that SetMessage keeps in lblMessage.Tag.
+            // SetLanguageText re-translates the language code that SetMessage keeps in lblMessage.Tag.
             SetMessage("FrmMainUI_Title_Status_0");
-            SetLanugeText();
+            SetLanguageText();
             bgWorkScan.RunWorkerAsync();
             ApplicationSplash.Close();
         }
@@ -161,7 +161,7 @@ namespace PictureDirect
             }
         }
 
-        private void SetLanugeText()
+        private void SetLanguageText()
         {
             this.toolTip1.SetToolTip(this, this.Text);
             this.toolTip1.SetToolTip(this.lblMessage, this.lblMessage.Text);
@@ -243,7 +243,7 @@ namespace PictureDirect
                 if (lng != AppConfigDataAccess.AppConfig.StartLanguage)
                 {
                     AppGlobalVariable.Language.ChangeLanguage(AppConfigDataAccess.AppConfig.StartLanguage, null);
-                    SetLanugeText();
+                    SetLanguageText();
                 }
             }
 
