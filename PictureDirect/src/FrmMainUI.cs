@@ -100,7 +100,7 @@ namespace PictureDirect
         /// -1 resets and shows the bar and 101 hides it. Any other value is written directly, so it
         /// must lie in the bar's 0–100 range or setting Value throws.
         /// </summary>
-        private void ShowProcess(int percentage)
+        private void ShowProgress(int percentage)
         {
             if (percentage == -1)
             {
