@@ -70,7 +70,7 @@ namespace PictureDirect
             //图片设置成标准(600)
             if (AppConfigDataAccess.AppConfig.PicDirectScanSetting.ScanDpi == 1)
             {
-                bool result = AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_HIGH);
+                AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_HIGH);
             }
             else
             {
