@@ -237,10 +237,10 @@ namespace PictureDirect
 
             // The language is captured before the dialog opens, so the texts are reloaded only
             // when the dialog is confirmed with a different language.
-            string lng = AppConfigDataAccess.AppConfig.StartLanguage;
+            string oldLang = AppConfigDataAccess.AppConfig.StartLanguage;
             if (frmSetting.ShowDialog(this) == DialogResult.OK)
             {
-                if (lng != AppConfigDataAccess.AppConfig.StartLanguage)
+                if (oldLang != AppConfigDataAccess.AppConfig.StartLanguage)
                 {
                     AppGlobalVariable.Language.ChangeLanguage(AppConfigDataAccess.AppConfig.StartLanguage, null);
                     SetLanguageText();
