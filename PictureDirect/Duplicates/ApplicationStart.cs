@@ -40,12 +40,12 @@ namespace PictureDirect
         [STAThread]
         static void Main(string[] args)
         {
-            bool ok;
-            // initiallyOwned is true, so only the first process gets ownership (ok is true); a
+            bool createdNew;
+            // initiallyOwned is true, so only the first process gets ownership (createdNew is true); a
             // second launch finds the named mutex already held and takes the ShowInstance path
             // instead of starting another window.
-            appLock = new Mutex(true, MutexKey, out ok);
-            if (ok)
+            appLock = new Mutex(true, MutexKey, out createdNew);
+            if (createdNew)
                 DoStartup(args);
             else
                 ShowInstance();
