@@ -102,7 +102,7 @@ namespace PictureDirect
             Process currentProcess = Process.GetCurrentProcess();
             // Matching is by the OriginalFilename in the version resource, so a renamed executable
             // is still recognised.
-            string strModuleName = Process.GetCurrentProcess().MainModule.FileVersionInfo.OriginalFilename;
+            string fileName = Process.GetCurrentProcess().MainModule.FileVersionInfo.OriginalFilename;
             Process[] aProcesses = Process.GetProcesses();
             foreach (Process process in aProcesses)
             {
@@ -112,7 +112,7 @@ namespace PictureDirect
                     {
                         // Reading MainModule of another process can throw, for example across
                         // 32/64-bit or access boundaries; such processes are skipped.
-                        if (process.MainModule.FileVersionInfo.OriginalFilename == strModuleName)
+                        if (process.MainModule.FileVersionInfo.OriginalFilename == fileName)
                         {
                             foundProcess = process;
                             break;
