@@ -20,16 +20,16 @@ namespace TalviNex
             this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.lblCurrentApp = new System.Windows.Forms.Label();
-            this.FrmLauncer_btnExPictureDirect = new TalviNex.Controls.ButtomEx();
-            this.buttomEx1 = new TalviNex.Controls.ButtomEx();
-            this.FrmLauncer_btnExSetting = new TalviNex.Controls.ButtomEx();
-            this.FrmLauncer_btnExScanNOCR = new TalviNex.Controls.ButtomEx();
-            this.FrmLauncer_btnExRendaLio = new TalviNex.Controls.ButtomEx();
-            this.FrmLauncer_btnExOCRDirect = new TalviNex.Controls.ButtomEx();
-            this.FrmLauncer_btnExClose = new TalviNex.Controls.ButtomEx();
-            this.FrmLauncer_btnExMin = new TalviNex.Controls.ButtomEx();
-            this.FrmLauncer_btnExScanNStitch = new TalviNex.Controls.ButtomEx();
-            this.FrmLauncer_btnExLogo = new TalviNex.Controls.ButtomEx();
+            this.FrmLauncer_btnExPictureDirect = new TalviNex.Controls.ButtonEx();
+            this.buttomEx1 = new TalviNex.Controls.ButtonEx();
+            this.FrmLauncer_btnExSetting = new TalviNex.Controls.ButtonEx();
+            this.FrmLauncer_btnExScanNOCR = new TalviNex.Controls.ButtonEx();
+            this.FrmLauncer_btnExRendaLio = new TalviNex.Controls.ButtonEx();
+            this.FrmLauncer_btnExOCRDirect = new TalviNex.Controls.ButtonEx();
+            this.FrmLauncer_btnExClose = new TalviNex.Controls.ButtonEx();
+            this.FrmLauncer_btnExMin = new TalviNex.Controls.ButtonEx();
+            this.FrmLauncer_btnExScanNStitch = new TalviNex.Controls.ButtonEx();
+            this.FrmLauncer_btnExLogo = new TalviNex.Controls.ButtonEx();
             this.SuspendLayout();
             // 
             // backgroundWorker1
@@ -256,18 +256,18 @@ namespace TalviNex
 
         }
 
-        private TalviNex.Controls.ButtomEx FrmLauncer_btnExPictureDirect;
-        private TalviNex.Controls.ButtomEx FrmLauncer_btnExOCRDirect;
-        private TalviNex.Controls.ButtomEx FrmLauncer_btnExRendaLio;
-        private TalviNex.Controls.ButtomEx FrmLauncer_btnExScanNStitch;
-        private TalviNex.Controls.ButtomEx FrmLauncer_btnExScanNOCR;
-        private TalviNex.Controls.ButtomEx FrmLauncer_btnExSetting;
-        private TalviNex.Controls.ButtomEx FrmLauncer_btnExLogo;
-        private TalviNex.Controls.ButtomEx FrmLauncer_btnExMin;
-        private TalviNex.Controls.ButtomEx FrmLauncer_btnExClose;
+        private TalviNex.Controls.ButtonEx FrmLauncer_btnExPictureDirect;
+        private TalviNex.Controls.ButtonEx FrmLauncer_btnExOCRDirect;
+        private TalviNex.Controls.ButtonEx FrmLauncer_btnExRendaLio;
+        private TalviNex.Controls.ButtonEx FrmLauncer_btnExScanNStitch;
+        private TalviNex.Controls.ButtonEx FrmLauncer_btnExScanNOCR;
+        private TalviNex.Controls.ButtonEx FrmLauncer_btnExSetting;
+        private TalviNex.Controls.ButtonEx FrmLauncer_btnExLogo;
+        private TalviNex.Controls.ButtonEx FrmLauncer_btnExMin;
+        private TalviNex.Controls.ButtonEx FrmLauncer_btnExClose;
         private System.ComponentModel.BackgroundWorker backgroundWorker1;
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.Label lblCurrentApp;
-        private TalviNex.Controls.ButtomEx buttomEx1;
+        private TalviNex.Controls.ButtonEx buttomEx1;
     }
 }

@@ -44,7 +44,7 @@ namespace TalviNex
         /// Holds the visible app buttons plus settings. Logo, minimize and close are not in the
         /// list, so they stay enabled while an app runs.
         /// </summary>
-        IList<ButtomEx> appButtonExs = new List<ButtomEx>();
+        IList<ButtonEx> appButtonExs = new List<ButtonEx>();
 
         public FrmMainUI()
         {
@@ -354,7 +354,7 @@ namespace TalviNex
         {
             if (e.Button == MouseButtons.Left)
             {
-                foreach (ButtomEx item in this.appButtonExs)
+                foreach (ButtonEx item in this.appButtonExs)
                 {
                     if (item.Equals(sender))
                     {
@@ -384,7 +384,7 @@ namespace TalviNex
                     }
                 }
 
-                foreach (ButtomEx item in this.appButtonExs)
+                foreach (ButtonEx item in this.appButtonExs)
                 {
                     item.Pushed = false;
                     item.Enabled = true;
@@ -402,7 +402,7 @@ namespace TalviNex
             // The IsBusy check stops a second launch while a tool is still running.
             if (e.Button == MouseButtons.Left && !this.IsRunning && !this.backgroundWorker1.IsBusy)
             {
-                foreach (ButtomEx item in this.appButtonExs)
+                foreach (ButtonEx item in this.appButtonExs)
                 {
                     if (item.Equals(sender))
                     {
@@ -487,7 +487,7 @@ namespace TalviNex
         {
             // This runs on the UI thread after the launched program exits, or right away if
             // nothing was started.
-            foreach (ButtomEx item in this.appButtonExs)
+            foreach (ButtonEx item in this.appButtonExs)
             {
                 item.Pushed = false;
                 item.Enabled = true;

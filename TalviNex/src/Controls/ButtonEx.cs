@@ -9,7 +9,7 @@ namespace TalviNex.Controls
     /// <summary>
     /// 播放底部按纽
     /// </summary>
-    public class ButtomEx : UserControl
+    public class ButtonEx : UserControl
     {
         /// <summary>
         /// 是否存在应用
@@ -157,12 +157,12 @@ namespace TalviNex.Controls
 
         #endregion 属性
 
-        public ButtomEx()
+        public ButtonEx()
         {
             InitializeComponent();
         }
 
-        private void ButtomEx_Load(object sender, EventArgs e)
+        private void ButtonEx_Load(object sender, EventArgs e)
         {
 
         }
@@ -194,16 +194,16 @@ namespace TalviNex.Controls
         {
             this.SuspendLayout();
             // 
-            // ButtomEx
+            // ButtonEx
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.Transparent;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.DoubleBuffered = true;
             this.Margin = new System.Windows.Forms.Padding(0);
-            this.Name = "ButtomEx";
+            this.Name = "ButtonEx";
             this.Size = new System.Drawing.Size(45, 45);
-            this.Load += new System.EventHandler(this.ButtomEx_Load);
+            this.Load += new System.EventHandler(this.ButtonEx_Load);
             this.ResumeLayout(false);
 
         }
