@@ -101,8 +101,8 @@ namespace TalviNex.Controls
         /// </summary>
         public Image PushedBackgroundImage
         {
-            get { return pushedBackgroupImage; }
-            set { pushedBackgroupImage = value; }
+            get { return pushedBackgroundImage; }
+            set { pushedBackgroundImage = value; }
         }
 
         /// <summary>
@@ -110,10 +110,10 @@ namespace TalviNex.Controls
         /// </summary>
         public Image DefaultBackgroundImage
         {
-            get { return defaultlBackgroupImage; }
+            get { return defaultBackgroundImage; }
             set
             {
-                defaultlBackgroupImage = value;
+                defaultBackgroundImage = value;
                 // The image is applied right away only if none is shown yet. After that, Pushed
                 // decides which image appears.
                 if (BackgroundImage == null)
@@ -137,22 +137,22 @@ namespace TalviNex.Controls
                 {
                     if (pushed)
                     {
-                        BackgroundImage = pushedBackgroupImage;
+                        BackgroundImage = pushedBackgroundImage;
                     }
                     else
                     {
-                        BackgroundImage = defaultlBackgroupImage;
+                        BackgroundImage = defaultBackgroundImage;
                     }
                 }
                 else
                 {
-                    BackgroundImage = defaultlBackgroupImage;
+                    BackgroundImage = defaultBackgroundImage;
                 }
             }
         }
 
-        private Image pushedBackgroupImage;
-        private Image defaultlBackgroupImage;
+        private Image pushedBackgroundImage;
+        private Image defaultBackgroundImage;
         private bool pushed;
 
         #endregion 属性
