@@ -215,7 +215,7 @@ namespace RendaLio.DAL
         /// cursor is then not set either. state must be a Bitmap or null, and with null the job
         /// receives no image.
         /// </summary>
-        public void StartABBYYWork(RendaLio.DATA.RecognizeType type, RendaLio.DATA.TLanguageID lange, object state)
+        public void StartABBYYWork(RendaLio.DATA.RecognizeType type, RendaLio.DATA.TLanguageID language, object state)
         {
             WaitCallback waitCallback = null;
             switch (type)
@@ -244,7 +244,7 @@ namespace RendaLio.DAL
                     // it until the Done event fires.
                     cardEntity.CardImage = (Bitmap)state;
                 }
-                cardEntity.TLanguage = lange;
+                cardEntity.TLanguage = language;
                 // Nothing serialises the jobs. Two StartABBYYWork calls run engine calls at the
                 // same time on this one helper, and share the same callback and progress event.
                 ThreadPool.QueueUserWorkItem(waitCallback, cardEntity);
@@ -467,7 +467,7 @@ namespace RendaLio.DAL
         /// non-zero pointer belongs to the caller and must be released with FreeMemory.
         /// </summary>
         public void InitRecognizeInfo(DATA.TLanguageID language,
-                                      out DATA.TLanguageID[] recoginzeLanguages,
+                                      out DATA.TLanguageID[] recognizeLanguages,
                                       out IntPtr pattern,
                                       out IntPtr[] cjkPatterns,
                                       out IntPtr[] dictionaries,
@@ -479,7 +479,7 @@ namespace RendaLio.DAL
             IList<IntPtr> keywordList = new List<IntPtr>();
 
             // If language is itself English, English appears twice in the list.
-            recoginzeLanguages = new DATA.TLanguageID[]{language, DATA.TLanguageID.LID_English, DATA.TLanguageID.LID_Undefined };
+            recognizeLanguages = new DATA.TLanguageID[]{language, DATA.TLanguageID.LID_English, DATA.TLanguageID.LID_Undefined };
             pattern = LoadApplicationData(EuropeanPatternsRomFilePath);
             // Membership is tested by enum name. A renamed TLanguageID member would silently drop
             // out of these lists.
@@ -699,7 +699,7 @@ namespace RendaLio.DAL
         public DATA.BusinessCardInfo RecognizeBusinessCard(RecognizeCardEntity recognizeCard, out string errorMessage)
         {
             DATA.BusinessCardInfo cardInfo = null;
-            DATA.TLanguageID[] recoginzeLanguages = new DATA.TLanguageID[] { };
+            DATA.TLanguageID[] recognizeLanguages = new DATA.TLanguageID[] { };
             IntPtr pattern = IntPtr.Zero;
             IntPtr[] cjkPatterns = new IntPtr[] { };
             IntPtr[] dictionaries = new IntPtr[] { };
@@ -713,7 +713,7 @@ namespace RendaLio.DAL
             try
             {
                 this.InitRecognizeInfo(recognizeCard.TLanguage, 
-                                       out recoginzeLanguages, 
+                                       out recognizeLanguages, 
                                        out pattern, 
                                        out cjkPatterns, 
                                        out dictionaries, 
@@ -722,7 +722,7 @@ namespace RendaLio.DAL
                 fineImagePtr = AllocMemory(Marshal.SizeOf(fineImage));
                 Marshal.StructureToPtr(fineImage, fineImagePtr, true);
 
-                DATA.FINE_ERROR_CODE errorCode = FineRecognizeBusinessCard(recoginzeLanguages,
+                DATA.FINE_ERROR_CODE errorCode = FineRecognizeBusinessCard(recognizeLanguages,
                                                                    pattern,
                                                                    cjkPatterns,
                                                                    dictionaries,
@@ -944,7 +944,7 @@ namespace RendaLio.DAL
         /// Fixed Traditional Chinese recognition with English. Its resources differ from the
         /// Simplified version only in the language list and the keyword file.
         /// </summary>
-        public DATA.BusinessCardInfo RecognizeChineseTraditionaBusinessCard(Bitmap inBmp, out string errorMessage)
+        public DATA.BusinessCardInfo RecognizeChineseTraditionalBusinessCard(Bitmap inBmp, out string errorMessage)
         {
             DATA.BusinessCardInfo cardInfo = null;
             IntPtr pattern = IntPtr.Zero;
@@ -1271,11 +1271,11 @@ namespace RendaLio.DAL
                 OnRecognizeBusinessCardDone(cardInfo, errorMessage);
             }
         }
-        private void AsyncRecognizeChineseTraditionaBusinessCard(object state)
+        private void AsyncRecognizeChineseTraditionalBusinessCard(object state)
         {
             string errorMessage = string.Empty;
             RecognizeCardEntity cardEntity = (RecognizeCardEntity)state;
-            DATA.BusinessCardInfo cardInfo = this.RecognizeChineseTraditionaBusinessCard(cardEntity.CardImage, out errorMessage);
+            DATA.BusinessCardInfo cardInfo = this.RecognizeChineseTraditionalBusinessCard(cardEntity.CardImage, out errorMessage);
 
             if (this.OnRecognizeBusinessCardDone != null)
             {
@@ -1299,11 +1299,11 @@ namespace RendaLio.DAL
                 // Same stride rule as the other readers. Field i starts i *
                 // Marshal.SizeOf(FINE_BCR_FIELD) bytes past Fields.
                 IntPtr offset = new IntPtr(fineBusinessCard.Fields.ToInt32() + (i * size));
-                DATA.FINE_BCR_FIELD fineFBcrField = (DATA.FINE_BCR_FIELD)Marshal.PtrToStructure(offset, typeof(DATA.FINE_BCR_FIELD));
+                DATA.FINE_BCR_FIELD fineBcrField = (DATA.FINE_BCR_FIELD)Marshal.PtrToStructure(offset, typeof(DATA.FINE_BCR_FIELD));
                 // A multi-line field is joined with line breaks, and each line, including the
                 // last, ends with one. Example: a two-line address becomes "line1\r\nline2\r\n".
-                string result = this.ReadFineTextLines(fineFBcrField);
-                switch (fineFBcrField.Type)
+                string result = this.ReadFineTextLines(fineBcrField);
+                switch (fineBcrField.Type)
                 {
                     case DATA.TBCRFieldType.BFT_Phone:
                         cardInfo.Phone = result;
@@ -1373,7 +1373,7 @@ namespace RendaLio.DAL
             {
                 IntPtr offset = new IntPtr(fineTextBlock.Lines.ToInt32() + (i * size));
                 DATA.FINE_TEXT_LINE outTextLine = (DATA.FINE_TEXT_LINE)Marshal.PtrToStructure(offset, typeof(DATA.FINE_TEXT_LINE));
-                result.AppendLine(this.ReadFineCharts(outTextLine));
+                result.AppendLine(this.ReadFineChars(outTextLine));
             }
             return result.ToString();
         }
@@ -1388,7 +1388,7 @@ namespace RendaLio.DAL
             {
                 IntPtr offset = new IntPtr(fineBcrField.TextLines.ToInt32() + (i * size));
                 DATA.FINE_TEXT_LINE outTextLine = (DATA.FINE_TEXT_LINE)Marshal.PtrToStructure(offset, typeof(DATA.FINE_TEXT_LINE));
-                result.AppendLine(this.ReadFineCharts(outTextLine));
+                result.AppendLine(this.ReadFineChars(outTextLine));
             }
             return result.ToString();
         }
@@ -1396,7 +1396,7 @@ namespace RendaLio.DAL
         /// Builds the text of one line from its characters. Each character contributes exactly one
         /// UTF-16 code unit, and a line with CharCount of 0 gives an empty string.
         /// </summary>
-        private string ReadFineCharts(DATA.FINE_TEXT_LINE fineTextLine)
+        private string ReadFineChars(DATA.FINE_TEXT_LINE fineTextLine)
         {
             StringBuilder result = new StringBuilder();
             Int32 size = Marshal.SizeOf(typeof(DATA.FINE_TEXT_CHARACTER));
@@ -1464,7 +1464,7 @@ namespace RendaLio.DAL
             {
                 IntPtr offset = new IntPtr(fineFieldComponent.TextLines.ToInt32() + (i * size));
                 DATA.FINE_TEXT_LINE outTextLine = (DATA.FINE_TEXT_LINE)Marshal.PtrToStructure(offset, typeof(DATA.FINE_TEXT_LINE));
-                result.AppendLine(this.ReadFineCharts(outTextLine));
+                result.AppendLine(this.ReadFineChars(outTextLine));
             }
             return result.ToString();
         }
@@ -1512,7 +1512,7 @@ namespace RendaLio.DAL
         {
             DATA.FINE_IMAGE fineImage = new DATA.FINE_IMAGE();
             Bitmap sourceBmp = inBmp;
-            #region Support Resoltion works
+            #region Support Resolution works
             // The engine is only given these three depths. Other formats, such as 32-bit ARGB or
             // 16-bit, have to be converted first.
             if (inBmp.PixelFormat != PixelFormat.Format1bppIndexed &&
@@ -1536,7 +1536,7 @@ namespace RendaLio.DAL
                     inBmp = (Bitmap)tempBmp.Clone();
                 }
             }
-            #endregion Support Resoltion works
+            #endregion Support Resolution works
 
             int width = inBmp.Width;
             int height = inBmp.Height;
@@ -1621,7 +1621,7 @@ namespace RendaLio.DAL
             Marshal.Copy(bytes, 0, imageData.Scan0, len);
             inBmp.UnlockBits(imageData);
 
-            #region Support Resoltion works
+            #region Support Resolution works
             // A result that is not 24-bit is converted, so what the UI displays is always in the
             // same format as LoadBitmap returns.
             if (inBmp.PixelFormat != PixelFormat.Format24bppRgb)
@@ -1640,7 +1640,7 @@ namespace RendaLio.DAL
                     inBmp = (Bitmap)tempBmp.Clone();
                 }
             }
-            #endregion Support Resoltion works
+            #endregion Support Resolution works
             return inBmp;
         }
         #endregion FR Function Inner implement
