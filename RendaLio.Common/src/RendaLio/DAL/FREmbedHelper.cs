@@ -1417,8 +1417,7 @@ namespace RendaLio.DAL
         /// upper and lower 8 bits as text, and the lower byte is placed first. That matches the
         /// little-endian order Encoding.Unicode expects, so the result is the original code unit.
         /// Example: 0x4E2D gives upper "01001110" (0x4E) and lower "00101101" (0x2D). The byte
-        /// array is {0x2D, 0x4E}, which decodes to U+4E2D. The local names unicodeLow and
-        /// unicodeHigh are the reverse of what each holds, so keep the array order when editing.
+        /// array is {0x2D, 0x4E}, which decodes to U+4E2D.
         /// </summary>
         private string GetUnicodeText(UInt16 unicodeValue)
         {
@@ -1428,11 +1427,11 @@ namespace RendaLio.DAL
             string unicodeStr = Convert.ToString(unicodeValue, 2).PadLeft(16, '0');
             string high = unicodeStr.Substring(0, 8);
             string low = unicodeStr.Substring(8, 8);
-            byte unicodeLow = Convert.ToByte(high, 2);
-            byte unicodeHigh = Convert.ToByte(low, 2);
+            byte unicodeHigh = Convert.ToByte(high, 2);
+            byte unicodeLow = Convert.ToByte(low, 2);
             // Array order is lower byte then upper byte. Swapping it would turn every non-ASCII
             // character, and every ASCII one too, into a different code unit.
-            byte[] utf16Bytes = new byte[] { unicodeHigh, unicodeLow };
+            byte[] utf16Bytes = new byte[] { unicodeLow, unicodeHigh };
             return Encoding.Unicode.GetString(utf16Bytes);
 
         }
