@@ -1696,8 +1696,8 @@ namespace RendaLio.DAL
         private int FREmbedHelper_callBack(int processedPercentage, DATA.FINE_WARNING_CODE warning, IntPtr warningData)
         {
             string logMsg = string.Empty;
-            // warningData is read as a UTF-16 string only when a warning is present. With FWC_NONE
-            // the pointer is not touched.
+            // warningData is read as a UTF-16 string only when a warning is present. With
+            // FINE_WARN_NO_WARNING the pointer is not touched.
             if (warning != DATA.FINE_WARNING_CODE.FINE_WARN_NO_WARNING)
             {
                 logMsg = warning.ToString() + ": " + Marshal.PtrToStringUni(warningData);
@@ -1707,8 +1707,9 @@ namespace RendaLio.DAL
             {
                 OnProcessedPercentage(processedPercentage);
             }
-            // Always returns 1, and no path here ever asks the engine to stop. The FEC_USER_STOP
-            // branches in the callers handle the engine reporting a stop.
+            // Always returns 1, and no path here ever asks the engine to stop. The
+            // FINE_ERR_TERMINATED_BY_CALLBACK branches in the callers handle the engine
+            // reporting a stop.
             return 1;
         }
     }
