@@ -12,6 +12,6 @@ namespace RendaLio.DATA
         public int left;
         public int top;
         public int right;
-        public int buttom;
+        public int bottom;
     }
 }

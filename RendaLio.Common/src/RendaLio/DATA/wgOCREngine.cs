@@ -102,7 +102,7 @@ namespace RendaLio.DATA
         public System.Int32 left;
         public System.Int32 top;
         public System.Int32 right;
-        public System.Int32 buttom;
+        public System.Int32 bottom;
     }
 
 
