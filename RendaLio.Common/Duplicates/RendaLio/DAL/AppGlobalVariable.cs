@@ -151,9 +151,9 @@ namespace RendaLio.DAL
         /// <summary>
         /// CurrentCultureName must be set before this overload is called.
         /// </summary>
-        public static void InitializeLanguage(Assembly assembly, string langeBaseName)
+        public static void InitializeLanguage(Assembly assembly, string baseName)
         {
-            InitializeLanguage(CurrentCultureName, langeBaseName, assembly);
+            InitializeLanguage(CurrentCultureName, baseName, assembly);
         }
 
         public static void InitializeLanguage(string cultureName, string baseName, Assembly assembly)

@@ -15,9 +15,9 @@ namespace RendaLio.DAL
         /// This must run before any ApplicationLog call, or the logger is null. ConfigureAndWatch
         /// reloads the configuration when the file changes.
         /// </summary>
-        public static void InitLog4NetHelper(string cofnigFilePath)
+        public static void InitLog4NetHelper(string configFilePath)
         {
-            XmlConfigurator.ConfigureAndWatch(new FileInfo(cofnigFilePath));
+            XmlConfigurator.ConfigureAndWatch(new FileInfo(configFilePath));
 
             _application = LogManager.GetLogger("App.ApplicationLogger");
         }

@@ -157,12 +157,12 @@ namespace RendaLio.DAL
         /// <summary>
         /// 初始化当前系统的所使用的语言。
         /// </summary>
-        /// <param name="langeBaseName">语言库</param>
-        public static void InitializeLanguage(System.Reflection.Assembly assembly, string langeBaseName)
+        /// <param name="baseName">语言库</param>
+        public static void InitializeLanguage(System.Reflection.Assembly assembly, string baseName)
         { 
             // Uses CurrentCultureName, which is null until set; set it before calling this
             // overload.
-            InitializeLanguage(CurrentCultureName, langeBaseName,assembly);
+            InitializeLanguage(CurrentCultureName, baseName,assembly);
         }
 
         //<param name="cultureName">语言名称</param>

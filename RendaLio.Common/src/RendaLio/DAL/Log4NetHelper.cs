@@ -8,10 +8,10 @@ namespace RendaLio.DAL
     {
         private static ILog _application;
 
-        public static void InitLog4NetHelper(string cofnigFilePath)
+        public static void InitLog4NetHelper(string configFilePath)
         {
             // ConfigureAndWatch reloads the log settings when the file changes.
-            XmlConfigurator.ConfigureAndWatch(new System.IO.FileInfo(cofnigFilePath));
+            XmlConfigurator.ConfigureAndWatch(new System.IO.FileInfo(configFilePath));
             _application = LogManager.GetLogger("App.ApplicationLogger");
         }
 
