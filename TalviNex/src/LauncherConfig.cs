@@ -84,7 +84,7 @@ namespace TalviNex
                         fileStream.Close();
                     }
                 }
-                catch (Exception exe)
+                catch (Exception)
                 {
                     AppConfig = new LauncherConfigEntity();
                     Save();
@@ -119,7 +119,7 @@ namespace TalviNex
                 formatter.Serialize(fileStream, AppConfig);
                 fileStream.Close();
             }
-            catch (Exception exe)
+            catch (Exception)
             {
             }
         }

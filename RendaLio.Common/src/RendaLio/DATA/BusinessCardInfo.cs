@@ -197,7 +197,7 @@ namespace RendaLio.DATA
                         }
                     }
                 }
-                catch (Exception exe)
+                catch (Exception)
                 {
                     result = text;
                 }
