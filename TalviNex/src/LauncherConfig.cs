@@ -98,7 +98,7 @@ namespace TalviNex
         }
 
         /// <summary>
-        /// 保存设ㄒ
+        /// 保存设置
         /// </summary>
         public static void Save()
         {
