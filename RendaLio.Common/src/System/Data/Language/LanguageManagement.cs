@@ -178,10 +178,10 @@ namespace System.Data.Language
                 }
                 else if (Item is ToolStripSplitButton)
                 {
-                    ToolStripSplitButton ToolSPButton = Item as ToolStripSplitButton;
+                    ToolStripSplitButton splitButton = Item as ToolStripSplitButton;
                     // Only one level of drop-down items is localized here; nested submenus under
                     // these buttons are left unchanged.
-                    foreach(object subObj in ToolSPButton.DropDownItems)
+                    foreach(object subObj in splitButton.DropDownItems)
                     {
                         ToolStripMenuItem Subitem = subObj as ToolStripMenuItem;
                         if (Subitem == null)
@@ -202,8 +202,8 @@ namespace System.Data.Language
                 else if (Item is ToolStripDropDownButton)
                 {           
 
-                    ToolStripDropDownButton ToolDPButtn = Item as ToolStripDropDownButton;
-                    foreach (object subObj in ToolDPButtn.DropDownItems)
+                    ToolStripDropDownButton dropDownButton = Item as ToolStripDropDownButton;
+                    foreach (object subObj in dropDownButton.DropDownItems)
                     {
                         ToolStripMenuItem Subitem = subObj as ToolStripMenuItem;
                         if (Subitem == null)
