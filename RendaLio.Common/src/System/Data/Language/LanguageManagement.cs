@@ -361,8 +361,7 @@ namespace System.Data.Language
         /// <returns></returns>
         public LanguageEntity GetEntity(string name)
         {
-            LanguageEntity entity = _language.GetEntity(name);
-            return entity;
+            return _language.GetEntity(name);
         }
 
 
