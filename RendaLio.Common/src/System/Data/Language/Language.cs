@@ -9,12 +9,12 @@ namespace System.Data.Language
     /// </summary>
     public abstract class Language
     {
+        private string _cultureName;
+        private CultureInfo _culture;
         /// <summary>
         /// Keyed by entry name; replaced only through Clear, so entries survive until the next
         /// Load.
         /// </summary>
-        private string _cultureName;
-        private CultureInfo _culture;
         private Hashtable _languageTable;
 
         /// <summary>
