@@ -387,7 +387,7 @@ namespace RendaLio.DAL
         /// </summary>
         public string RecognizeImage(Bitmap inBmp, out string errorMessage)
         {
-            string temp = null;
+            string text = null;
             IntPtr fineImagePtr = IntPtr.Zero;
             IntPtr finePtrPatterns = IntPtr.Zero;
             IntPtr finePtrCjkPattern = IntPtr.Zero;
@@ -436,9 +436,9 @@ namespace RendaLio.DAL
                 else
                 {
                     outLayout = (DATA.FINE_LAYOUT)Marshal.PtrToStructure(outLayoutPtr, typeof(DATA.FINE_LAYOUT));
-                    temp = this.ReadFineLayout(outLayout);
+                    text = this.ReadFineLayout(outLayout);
                 }
-                return temp;
+                return text;
             }
             finally
             {
@@ -473,7 +473,7 @@ namespace RendaLio.DAL
                                       out IntPtr[] dictionaries,
                                       out IntPtr[] keywords)
         {
-            IntPtr temp = IntPtr.Zero;
+            IntPtr buffer = IntPtr.Zero;
             IList<IntPtr> cjkList = new List<IntPtr>();
             IList<IntPtr> dictionaryList = new List<IntPtr>();
             IList<IntPtr> keywordList = new List<IntPtr>();
@@ -485,20 +485,20 @@ namespace RendaLio.DAL
             // out of these lists.
             if (Array.IndexOf<string>(ChineseJapaneseRomSupportLanguage, language.ToString()) > -1)
             {
-                temp = LoadApplicationData(ChineseJapanesePatternsRomFilePath);
-                if (temp != IntPtr.Zero)
+                buffer = LoadApplicationData(ChineseJapanesePatternsRomFilePath);
+                if (buffer != IntPtr.Zero)
                 {
-                    cjkList.Add(temp);
+                    cjkList.Add(buffer);
                 }
             }
             // Korean matches both this test and the CJK test above, so it receives two CJK pattern
             // buffers.
             if (Array.IndexOf<string>(KoreanSpecificRomSupportLanguage, language.ToString()) > -1)
             {
-                temp = LoadApplicationData(KoreanSpecificPatternsRomFilePath);
-                if (temp != IntPtr.Zero)
+                buffer = LoadApplicationData(KoreanSpecificPatternsRomFilePath);
+                if (buffer != IntPtr.Zero)
                 {
-                    cjkList.Add(temp);
+                    cjkList.Add(buffer);
                 }
             }
 
@@ -576,16 +576,16 @@ namespace RendaLio.DAL
             }
             // For a language with no case, the path stays empty. The combined path is then the
             // base directory, which is not a file, so nothing is added and only English remains.
-            temp = LoadApplicationData(dictionaryFilePath);
-            if (temp != IntPtr.Zero)
+            buffer = LoadApplicationData(dictionaryFilePath);
+            if (buffer != IntPtr.Zero)
             {
-                dictionaryList.Add(temp);
+                dictionaryList.Add(buffer);
             }
             dictionaryFilePath = "Data\\Dictionaries\\English.edc";
-            temp = LoadApplicationData(dictionaryFilePath);
-            if (temp != IntPtr.Zero)
+            buffer = LoadApplicationData(dictionaryFilePath);
+            if (buffer != IntPtr.Zero)
             {
-                dictionaryList.Add(temp);
+                dictionaryList.Add(buffer);
             }
 
             string keywordFilePath = string.Empty;
@@ -665,16 +665,16 @@ namespace RendaLio.DAL
             }
             // Same rule as for dictionaries: no keyword file for the language means English
             // keywords only.
-            temp = LoadApplicationData(keywordFilePath);
-            if (temp != IntPtr.Zero)
+            buffer = LoadApplicationData(keywordFilePath);
+            if (buffer != IntPtr.Zero)
             {
-                keywordList.Add(temp);
+                keywordList.Add(buffer);
             }
             keywordFilePath = "Data\\Keywords\\English.akw";
-            temp = LoadApplicationData(keywordFilePath);
-            if (temp != IntPtr.Zero)
+            buffer = LoadApplicationData(keywordFilePath);
+            if (buffer != IntPtr.Zero)
             {
-                keywordList.Add(temp);
+                keywordList.Add(buffer);
             }
 
             // The terminators are appended after all resources, so a missing file never leaves a
@@ -761,17 +761,17 @@ namespace RendaLio.DAL
                 this.FreeMemory(pattern);
                 // The trailing zero terminators are passed to FreeMemory as well, which returns at
                 // once for zero.
-                foreach (IntPtr temp in cjkPatterns)
+                foreach (IntPtr buffer in cjkPatterns)
                 {
-                    this.FreeMemory(temp);
+                    this.FreeMemory(buffer);
                 }
-                foreach (IntPtr temp in dictionaries)
+                foreach (IntPtr buffer in dictionaries)
                 {
-                    this.FreeMemory(temp);
+                    this.FreeMemory(buffer);
                 }
-                foreach (IntPtr temp in keywords)
+                foreach (IntPtr buffer in keywords)
                 {
-                    this.FreeMemory(temp);
+                    this.FreeMemory(buffer);
                 }
                 this.FreeMemory(fineImage.Image);
                 this.FreeMemory(fineImagePtr);
@@ -1677,10 +1677,10 @@ namespace RendaLio.DAL
             using (Graphics completeDraw = Graphics.FromImage(inBmp))
             {
                 Pen rectsPen = new Pen(Color.Red);
-                foreach (Rectangle temp in lines)
+                foreach (Rectangle lineRect in lines)
                 {
                     rectsPen.Width = 1;
-                    completeDraw.DrawRectangle(rectsPen, temp);
+                    completeDraw.DrawRectangle(rectsPen, lineRect);
                 }
                 rectsPen.Dispose();
             }
