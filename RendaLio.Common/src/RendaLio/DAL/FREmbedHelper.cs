@@ -1602,15 +1602,15 @@ namespace RendaLio.DAL
                 pixelFormat = PixelFormat.Format8bppIndexed;
             }
             #endregion Find out support pixel format(Recognition SDK not support)
-            Bitmap inBmp = new Bitmap(width, height, pixelFormat);
+            Bitmap outBmp = new Bitmap(width, height, pixelFormat);
             if (pixelFormat == PixelFormat.Format8bppIndexed)
             {
                 // An 8-bit engine image holds grey levels, not indexes into the default palette.
-                ColorPalette palette = inBmp.Palette;
+                ColorPalette palette = outBmp.Palette;
                 for (int i = 0; i < 256; i++) palette.Entries[i] = Color.FromArgb(i, i, i);
-                inBmp.Palette = palette;
+                outBmp.Palette = palette;
             }
-            BitmapData imageData = inBmp.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, inBmp.PixelFormat);
+            BitmapData imageData = outBmp.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, outBmp.PixelFormat);
             // This copy assumes the engine's rows have the same stride GDI+ computes for this
             // width and format. The length is taken from the new bitmap, not from the engine
             // descriptor.
@@ -1618,29 +1618,29 @@ namespace RendaLio.DAL
             byte[] bytes = new byte[len];
             Marshal.Copy(inFineImage.Image, bytes, 0, len);
             Marshal.Copy(bytes, 0, imageData.Scan0, len);
-            inBmp.UnlockBits(imageData);
+            outBmp.UnlockBits(imageData);
 
             #region Support Resolution works
             // A result that is not 24-bit is converted, so what the UI displays is always in the
             // same format as LoadBitmap returns.
-            if (inBmp.PixelFormat != PixelFormat.Format24bppRgb)
+            if (outBmp.PixelFormat != PixelFormat.Format24bppRgb)
             {
-                using (Bitmap tempBmp = new Bitmap(inBmp.Width, inBmp.Height, PixelFormat.Format24bppRgb))
+                using (Bitmap tempBmp = new Bitmap(outBmp.Width, outBmp.Height, PixelFormat.Format24bppRgb))
                 {
-                    tempBmp.SetResolution(inBmp.HorizontalResolution, inBmp.VerticalResolution);
+                    tempBmp.SetResolution(outBmp.HorizontalResolution, outBmp.VerticalResolution);
                     using (Graphics completeDraw = Graphics.FromImage(tempBmp))
                     {
                         completeDraw.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                        completeDraw.DrawImage(inBmp, new Rectangle(0, 0, inBmp.Width, inBmp.Height), 0, 0, inBmp.Width, inBmp.Height, GraphicsUnit.Pixel);
+                        completeDraw.DrawImage(outBmp, new Rectangle(0, 0, outBmp.Width, outBmp.Height), 0, 0, outBmp.Width, outBmp.Height, GraphicsUnit.Pixel);
                     }
                     // The indexed intermediate is disposed before its reference is replaced by the
                     // 24-bit clone.
-                    inBmp.Dispose();
-                    inBmp = (Bitmap)tempBmp.Clone();
+                    outBmp.Dispose();
+                    outBmp = (Bitmap)tempBmp.Clone();
                 }
             }
             #endregion Support Resolution works
-            return inBmp;
+            return outBmp;
         }
         #endregion FR Function Inner implement
 
