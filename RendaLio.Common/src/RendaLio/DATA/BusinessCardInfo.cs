@@ -112,9 +112,9 @@ namespace RendaLio.DATA
             // alike and drops blank lines.
             string[] sourceList = Text.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             string text = string.Empty;
-            foreach (string i in sourceList)
+            foreach (string line in sourceList)
             {
-                text += i;
+                text += line;
             }
 
             // Each field is rewritten in place, so calling this twice runs the second pass on
@@ -142,16 +142,16 @@ namespace RendaLio.DATA
                 try
                 {
                     string[] sourceList = text.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                    foreach (string i in sourceList)
+                    foreach (string line in sourceList)
                     {
                         int start = 0;
                         // The marker is 7 characters long, which is why 7 appears in the offsets
                         // below.
-                        int index = i.IndexOf("_ABBYY_");
+                        int index = line.IndexOf("_ABBYY_");
                         if (index > -1)
                         {
-                            string before = i.Substring(start, index);
-                            string after = i.Substring(index + 7);
+                            string before = line.Substring(start, index);
+                            string after = line.Substring(index + 7);
                             // For example, with "Tel_ABBYY_123", before is "Tel", after is "123"
                             // and length is 6, so the full text must be longer than 13 characters.
                             int length = before.Length + after.Length;
@@ -193,7 +193,7 @@ namespace RendaLio.DATA
                         }
                         else
                         {
-                            result += i + " ";
+                            result += line + " ";
                         }
                     }
                 }
