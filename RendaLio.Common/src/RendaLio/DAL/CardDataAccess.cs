@@ -75,7 +75,7 @@ namespace RendaLio.DAL
                      From T_Card 
                      Order {0}", order);
 
-            DataTable tableCard = OleDbHelper.ExecuteDateTable(OleDbHelper.ConnectionStringLocal, CommandType.Text, sqlText);
+            DataTable tableCard = OleDbHelper.ExecuteDataTable(OleDbHelper.ConnectionStringLocal, CommandType.Text, sqlText);
             // The view keeps the ORDER BY row order, so filtering here does not disturb the sort.
             tableCard.DefaultView.RowFilter = searchCondition; 
 
@@ -153,7 +153,7 @@ namespace RendaLio.DAL
             sqlText = @"Select Id, CName, EName, Mobile, Tel, Fax, PostCode, Email, [Position], Department, Company, WebSite, Address1, Address2, Comment, ImageName1, ImageName2, AllText, EditDate,ABCIndex 
                      From T_Card";
 
-            DataTable tableCard = OleDbHelper.ExecuteDateTable(OleDbHelper.ConnectionStringLocal, CommandType.Text, sqlText);
+            DataTable tableCard = OleDbHelper.ExecuteDataTable(OleDbHelper.ConnectionStringLocal, CommandType.Text, sqlText);
             tableCard.DefaultView.RowFilter = searchCondition;
 
             return tableCard.DefaultView.Count;

@@ -117,7 +117,7 @@ namespace RendaLio.DAL
 			return val;
 		}
 
-        public static DataTable ExecuteDateTable(String connectionString, CommandType cmdType, string cmdText, params OleDbParameter[] commandParameters)
+        public static DataTable ExecuteDataTable(String connectionString, CommandType cmdType, string cmdText, params OleDbParameter[] commandParameters)
         {
             OleDbCommand cmd = new OleDbCommand();
 
@@ -132,7 +132,7 @@ namespace RendaLio.DAL
             }
         }
 
-        public static DataTable ExecuteDateTable(OleDbConnection connection, CommandType cmdType, string cmdText, params OleDbParameter[] commandParameters)
+        public static DataTable ExecuteDataTable(OleDbConnection connection, CommandType cmdType, string cmdText, params OleDbParameter[] commandParameters)
         {
             OleDbCommand cmd = new OleDbCommand();
             PrepareCommand(cmd, connection, null, cmdType, cmdText, commandParameters);
@@ -143,7 +143,7 @@ namespace RendaLio.DAL
             return val;
         }
 
-        public static DataTable ExecuteDateTable(OleDbTransaction trans, CommandType cmdType, string cmdText, params OleDbParameter[] commandParameters)
+        public static DataTable ExecuteDataTable(OleDbTransaction trans, CommandType cmdType, string cmdText, params OleDbParameter[] commandParameters)
         {
             OleDbCommand cmd = new OleDbCommand();
             PrepareCommand(cmd, trans.Connection, trans, cmdType, cmdText, commandParameters);
