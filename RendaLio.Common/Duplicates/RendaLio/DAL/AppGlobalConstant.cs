@@ -16,17 +16,17 @@ namespace RendaLio.DAL
         /// <summary>
         /// Launcher配置文件路径
         /// </summary>
-        public const string Launcher_CONFILE_FILE = @"Config\TalviNex.cfg";
+        public const string Launcher_CONFIG_FILE = @"Config\TalviNex.cfg";
 
         /// <summary>
         /// 应用程序配置文件路径
         /// </summary>
-        public const string App_CONFILE_FILE = @"Config\App.cfg";
+        public const string App_CONFIG_FILE = @"Config\App.cfg";
 
         /// <summary>
         /// 的志配置文件路径
         /// </summary>
-        public const string Log_CONFILE_FILE = @"Config\Log.cfg";
+        public const string Log_CONFIG_FILE = @"Config\Log.cfg";
 
         /// <summary>
         /// 保存的图片所在文件夹

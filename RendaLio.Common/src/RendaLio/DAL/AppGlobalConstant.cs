@@ -26,17 +26,17 @@ namespace RendaLio.DAL
         /// <summary>
         /// Magic Scan的設定檔路徑
         /// </summary>
-        public const string Launcher_CONFILE_FILE = @"Config\TalviNex.cfg";
+        public const string Launcher_CONFIG_FILE = @"Config\TalviNex.cfg";
 
         /// <summary>
         /// App的設定檔路徑
         /// </summary>
-        public const string App_CONFILE_FILE = @"Config\App.cfg";
+        public const string App_CONFIG_FILE = @"Config\App.cfg";
 
         /// <summary>
         /// Log的設定檔路徑
         /// </summary>
-        public const string Log_CONFILE_FILE = @"Config\Log.cfg";
+        public const string Log_CONFIG_FILE = @"Config\Log.cfg";
 
         /// <summary>
         /// BCR圖片存放路徑
