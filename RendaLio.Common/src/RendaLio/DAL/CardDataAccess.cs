@@ -208,7 +208,7 @@ namespace RendaLio.DAL
             // is gone.
             CardEntity cardEntity = GetCardById(cardId);
 
-            int i =  OleDbHelper.ExecuteNonQuery(OleDbHelper.ConnectionStringLocal, CommandType.Text, sqlText,
+            int rowsAffected = OleDbHelper.ExecuteNonQuery(OleDbHelper.ConnectionStringLocal, CommandType.Text, sqlText,
                 new OleDbParameter("@Id", cardId));
             
             //处理图片文件
@@ -231,7 +231,7 @@ namespace RendaLio.DAL
                 File.Delete(imageFilePath2);
             }
 
-            return i;
+            return rowsAffected;
         }
 
         public static void SaveCard(CardEntity cardData, Image image1, Image image2)
