@@ -302,11 +302,11 @@ namespace RendaLio.DAL
 
                     BitmapData data = bitmap.LockBits(new Rectangle(0, 0, imageWidth, imageHeight), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
 
-                    byte[] bitmapData = new byte[length];
-                    Marshal.Copy(d, bitmapData, 0, length);
+                    byte[] rawData = new byte[length];
+                    Marshal.Copy(d, rawData, 0, length);
 
-                    int rawDataLength = data.Stride * data.Height;
-                    byte[] rgbData = new byte[rawDataLength];
+                    int rgbDataLength = data.Stride * data.Height;
+                    byte[] rgbData = new byte[rgbDataLength];
 
                     int padding = data.Stride - imageWidth * pixelSize;
                     int rawIndex = 0, rgbIndex = 0;
@@ -325,9 +325,9 @@ namespace RendaLio.DAL
                             {
                                 // Bitmap memory is ordered B, G, R per pixel, hence the order of
                                 // these writes.
-                                rgbData[rgbIndex++] = bitmapData[rawIndex + offset];			// B
-                                rgbData[rgbIndex++] = bitmapData[rawIndex + imageWidth];		// G
-                                rgbData[rgbIndex++] = bitmapData[rawIndex++];					// R
+                                rgbData[rgbIndex++] = rawData[rawIndex + offset];			// B
+                                rgbData[rgbIndex++] = rawData[rawIndex + imageWidth];		// G
+                                rgbData[rgbIndex++] = rawData[rawIndex++];					// R
                             }
                             // The inner loop advanced only through the R plane; this skips the G
                             // and B planes to the next row's R plane.
@@ -348,9 +348,9 @@ namespace RendaLio.DAL
                             for (j = 0; j < imageWidth; j++)
                             {
                                 // Gray: the same byte goes into all three channels.
-                                rgbData[rgbIndex++] = bitmapData[rawIndex];			// B
-                                rgbData[rgbIndex++] = bitmapData[rawIndex];		// G
-                                rgbData[rgbIndex++] = bitmapData[rawIndex++];					// R
+                                rgbData[rgbIndex++] = rawData[rawIndex];			// B
+                                rgbData[rgbIndex++] = rawData[rawIndex];		// G
+                                rgbData[rgbIndex++] = rawData[rawIndex++];					// R
                             }
                             rgbIndex += padding;
                         }
@@ -358,7 +358,7 @@ namespace RendaLio.DAL
                         #endregion
                     }
 
-                    Marshal.Copy(rgbData, 0, data.Scan0, rawDataLength);
+                    Marshal.Copy(rgbData, 0, data.Scan0, rgbDataLength);
                     bitmap.UnlockBits(data);
                     return bitmap;
                 }
