@@ -97,10 +97,10 @@ namespace RendaLio.DAL
             string firmwareVersion = "YYYY/MM/DD HH:MM V";
             // The template string only sizes an unmanaged ANSI buffer that the device fills with
             // its version text.
-            IntPtr v = Marshal.StringToHGlobalAnsi(firmwareVersion); 
-            NvUSB_VenderCmd_GetData(hDevice, (byte)MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_VER, v, dataLength);
-            firmwareVersion = Marshal.PtrToStringAnsi(v);
-            FreeMemory(v);
+            IntPtr buffer = Marshal.StringToHGlobalAnsi(firmwareVersion);
+            NvUSB_VenderCmd_GetData(hDevice, (byte)MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_VER, buffer, dataLength);
+            firmwareVersion = Marshal.PtrToStringAnsi(buffer);
+            FreeMemory(buffer);
             return firmwareVersion;
         }
 
