@@ -492,7 +492,7 @@ namespace RendaLio.DAL
 
         private IntPtr AllocMemory(int size)
         {
-            return Marshal.AllocHGlobal(size); ;
+            return Marshal.AllocHGlobal(size);
         }
 
         /// <summary>
