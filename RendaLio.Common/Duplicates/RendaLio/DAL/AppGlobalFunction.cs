@@ -24,13 +24,13 @@ namespace RendaLio.DAL
             Form frm = Form.ActiveForm;
             // The message goes to the form's handle on its own UI thread.
             if (frm != null && frm.InvokeRequired)
-                frm.Invoke(new Action<Form>(e =>
+                frm.Invoke(new Action<Form>(f =>
                 {
-                    if (e != null && e.Handle != null)
+                    if (f != null && f.Handle != null)
                     {
                         // 0x20 is WM_SETCURSOR; sending it makes the window reapply its cursor now
                         // instead of on the next mouse move.
-                        SendMessage(e.Handle, 0x20, e.Handle, (IntPtr)1);
+                        SendMessage(f.Handle, 0x20, f.Handle, (IntPtr)1);
                     }
                 }), frm);
             else if (frm != null && frm.Handle != null)
@@ -50,11 +50,11 @@ namespace RendaLio.DAL
 
             Form frm = Form.ActiveForm;
             if (frm != null && frm.InvokeRequired)
-                frm.Invoke(new Action<Form>(e =>
+                frm.Invoke(new Action<Form>(f =>
                 {
-                    if (e != null && e.Handle != null)
+                    if (f != null && f.Handle != null)
                     {
-                        SendMessage(e.Handle, 0x20, e.Handle, (IntPtr)1); 
+                        SendMessage(f.Handle, 0x20, f.Handle, (IntPtr)1);
                     }
                 }), frm);
             else if (frm != null && frm.Handle != null)
