@@ -71,7 +71,7 @@ namespace RendaLio.DAL
                 {
                     if (obj != null)
                     {
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+                        Marshal.ReleaseComObject(obj);
                         obj = null;
                     }
                     // Forces collection so released COM wrappers and their finalizers run now;
