@@ -131,12 +131,12 @@ namespace System.Data.Language
         {
             LanguageEntity item;
 
-            foreach (DataGridViewColumn item2 in ctr.Columns)
+            foreach (DataGridViewColumn column in ctr.Columns)
             {
-                item = _language.GetEntity(item2.Name);
+                item = _language.GetEntity(column.Name);
                 if (item.HasText)
                 {
-                    item2.HeaderText = item.Text;
+                    column.HeaderText = item.Text;
                 }
             }
         }
@@ -215,10 +215,10 @@ namespace System.Data.Language
         /// <returns></returns>
         public string FindText(string name)
         {
-            LanguageEntity le = _language.GetEntity(name);
-            if (!String.IsNullOrEmpty(le.Text))
+            LanguageEntity entity = _language.GetEntity(name);
+            if (!String.IsNullOrEmpty(entity.Text))
             {
-                return le.Text;
+                return entity.Text;
             }
 
             return name;
@@ -246,16 +246,16 @@ namespace System.Data.Language
                 // Only an exact two-part split yields a tip. For example, "Open~Open a file" gives
                 // Text "Open" and ToolTip "Open a file", while "a~b~c" gives Text "a" and an empty
                 // tip.
-                string[] arry = text.Split(new char[] { '~' });
+                string[] values = text.Split(new char[] { '~' });
 
-                if (arry.Length == 2)
+                if (values.Length == 2)
                 {
-                    _foundText = arry[0];
-                    _foundTip = arry[1];
+                    _foundText = values[0];
+                    _foundTip = values[1];
                 }
                 else
                 {
-                    _foundText = arry[0];
+                    _foundText = values[0];
                     _foundTip = string.Empty;
                 }
             }
@@ -283,9 +283,9 @@ namespace System.Data.Language
                 rel = false;
             else
             {
-                int i = text.Length;
+                int length = text.Length;
                 string at = string.Empty;
-                for (int j = 0; j < i; j++)
+                for (int j = 0; j < length; j++)
                 {
                     at = text.Substring(j, 1);
                     if (at == "~")
