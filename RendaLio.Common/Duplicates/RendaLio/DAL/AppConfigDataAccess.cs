@@ -116,12 +116,12 @@ namespace RendaLio.DAL
                 }
             }
 
-            string[] arr = new string[listLanguage.Count];
-            listLanguage.CopyTo(arr, 0);
-            // Sorting makes the fallback arr[0] the same every time.
-            Array.Sort(arr);
+            string[] languageArray = new string[listLanguage.Count];
+            listLanguage.CopyTo(languageArray, 0);
+            // Sorting makes the fallback languageArray[0] the same every time.
+            Array.Sort(languageArray);
 
-            AppConfigEntity.AllSystemLanguages = arr;
+            AppConfigEntity.AllSystemLanguages = languageArray;
 
             //安装后首次启动上次记录的语言为无效语言,需要处理(比如:程序卸载前
             //用户换到日本语言,重新安装后的首次启动不能为日本语言)
@@ -151,14 +151,14 @@ namespace RendaLio.DAL
                 currentName = AppConfig.StartLanguage;
 
             //上次启动记录的不是有效语言,则使用en,en也不可用则取第一个可用语言
-            if (Array.IndexOf(arr, currentName) == -1)
+            if (Array.IndexOf(languageArray, currentName) == -1)
                 currentName = "en";
             // If "en" is not available either, the first available language is used. If none
             // exist, "en" is kept.
-            if (Array.IndexOf(arr, currentName) == -1)
+            if (Array.IndexOf(languageArray, currentName) == -1)
             {
-                if (arr.Length > 0)
-                    currentName = arr[0];
+                if (languageArray.Length > 0)
+                    currentName = languageArray[0];
             }
 
             //最终启动语言记录到设置中
