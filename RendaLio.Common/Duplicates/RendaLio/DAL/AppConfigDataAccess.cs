@@ -96,7 +96,7 @@ namespace RendaLio.DAL
         public static string InitAllLanguageList(Assembly assembly, string appPath)
         {
             //启动语言
-            string currentName = "en";
+            string startLanguage = "en";
 
             //系统支持的所有语言
             IList<string> listLanguage = new List<string>();
@@ -148,21 +148,21 @@ namespace RendaLio.DAL
 
             //不是首次启动,都可以记录上次启动语言为启动默认语言
             if (!isFirstRun)
-                currentName = AppConfig.StartLanguage;
+                startLanguage = AppConfig.StartLanguage;
 
             //上次启动记录的不是有效语言,则使用en,en也不可用则取第一个可用语言
-            if (Array.IndexOf(languageArray, currentName) == -1)
-                currentName = "en";
+            if (Array.IndexOf(languageArray, startLanguage) == -1)
+                startLanguage = "en";
             // If "en" is not available either, the first available language is used. If none
             // exist, "en" is kept.
-            if (Array.IndexOf(languageArray, currentName) == -1)
+            if (Array.IndexOf(languageArray, startLanguage) == -1)
             {
                 if (languageArray.Length > 0)
-                    currentName = languageArray[0];
+                    startLanguage = languageArray[0];
             }
 
             //最终启动语言记录到设置中
-            AppConfig.StartLanguage = currentName;
+            AppConfig.StartLanguage = startLanguage;
             Save();
 
             return AppConfig.StartLanguage;
