@@ -3,8 +3,7 @@ using System.Runtime.InteropServices;
 namespace RendaLio.DATA
 {
     /// <summary>
-    /// Field order must stay left, top, right, bottom to match the native rectangle; the misspelt
-    /// name does not affect marshalling.
+    /// Field order must stay left, top, right, bottom to match the native rectangle.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct FINE_RECT
