@@ -94,7 +94,7 @@ namespace TalviNex
             {
                 LauncherConfig.AppConfig.StartLanguage = AppConfigDataAccess.AppConfig.StartLanguage;
                 AppGlobalVariable.Language.ChangeLanguage(LauncherConfig.AppConfig.StartLanguage, null);
-                SetLanugeText();
+                SetLanguageText();
             }
         }
 
@@ -157,7 +157,7 @@ namespace TalviNex
         private void FrmMainUI_Load(object sender, EventArgs e)
         {
             this.Text = AppGlobalVariable.Language.FindText("AppName");
-            this.SetLanugeText();
+            this.SetLanguageText();
 
             // Only installed apps get a button. They are packed left to right from x = 126 in 56
             // px steps, so a missing app leaves no gap. With App1 and App3 present, they sit at
@@ -287,7 +287,7 @@ namespace TalviNex
         /// <summary>
         /// 设置界面的语言文本
         /// </summary>
-        private void SetLanugeText()
+        private void SetLanguageText()
         {
             // Tooltip keys are the control Names, so renaming a control in the designer changes
             // which text is found.
@@ -380,7 +380,7 @@ namespace TalviNex
                     if (lan != LauncherConfig.AppConfig.StartLanguage)
                     {
                         AppGlobalVariable.Language.ChangeLanguage(LauncherConfig.AppConfig.StartLanguage, null);
-                        this.SetLanugeText();
+                        this.SetLanguageText();
                     }
                 }
 
