@@ -33,7 +33,7 @@ namespace RendaLio.DAL
                 Marshal.Copy(bitmapData.Scan0, imageByte, 0, imageByteSize);
                 // Padding bytes after each row's last pixel, skipped so alphaIndex starts the next
                 // row at its first pixel.
-                int alphaFixer = bitmapData.Stride - bitmap.Width * 4;
+                int rowPadding = bitmapData.Stride - bitmap.Width * 4;
                 // Byte 3 of each BGRA pixel is alpha, so stepping by 4 visits only alpha values.
                 int alphaIndex = 3;
                 int regionStartX = -1;
@@ -69,7 +69,7 @@ namespace RendaLio.DAL
                         }
                         alphaIndex += 4;
                     }
-                    alphaIndex += alphaFixer;
+                    alphaIndex += rowPadding;
                 }
                 bitmap.UnlockBits(bitmapData);
             }
