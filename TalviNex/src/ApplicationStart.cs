@@ -75,11 +75,11 @@ namespace TalviNex
                 OpenAsAdminAuto();
             }
 
-            bool ret;
-            // Requests ownership at creation; ret is true only when the mutex did not exist yet,
+            bool createdNew;
+            // Requests ownership at creation; createdNew is true only when the mutex did not exist yet,
             // so the first copy holds it until Application.Run returns.
-            appLock = new Mutex(true, MutexKey, out ret);
-            if (ret)
+            appLock = new Mutex(true, MutexKey, out createdNew);
+            if (createdNew)
             {                
                 DoStartup(args);          
             }
