@@ -88,9 +88,9 @@ namespace TalviNex
         {
             // Keep the current language before Load replaces the config, so the change can be
             // detected. Texts are only rebuilt when the stored language differs.
-            var lan = LauncherConfig.AppConfig.StartLanguage;
+            var previousLanguage = LauncherConfig.AppConfig.StartLanguage;
             AppConfigDataAccess.Load();
-            if (lan != AppConfigDataAccess.AppConfig.StartLanguage)
+            if (previousLanguage != AppConfigDataAccess.AppConfig.StartLanguage)
             {
                 LauncherConfig.AppConfig.StartLanguage = AppConfigDataAccess.AppConfig.StartLanguage;
                 AppGlobalVariable.Language.ChangeLanguage(LauncherConfig.AppConfig.StartLanguage, null);
@@ -162,7 +162,7 @@ namespace TalviNex
             // Only installed apps get a button. They are packed left to right from x = 126 in 56
             // px steps, so a missing app leaves no gap. With App1 and App3 present, they sit at
             // 126 and 182.
-            int useNumCount = 0;
+            int appButtonCount = 0;
             int offsetX = 126;
             int offsetY = 6;
             int offsetXStep = 56;
@@ -173,7 +173,7 @@ namespace TalviNex
                 this.FrmLauncer_btnExPictureDirect.SetAppPath(GetAppPath(LauncherConfig.AppConfig.App1));
 
                 this.appButtonExs.Add(this.FrmLauncer_btnExPictureDirect);
-                useNumCount++;
+                appButtonCount++;
 
                 offsetX += offsetXStep;
             }
@@ -188,7 +188,7 @@ namespace TalviNex
                 this.FrmLauncer_btnExOCRDirect.SetAppPath(GetAppPath(LauncherConfig.AppConfig.App2));
 
                 this.appButtonExs.Add(this.FrmLauncer_btnExOCRDirect);
-                useNumCount++;
+                appButtonCount++;
 
                 offsetX += offsetXStep;
             }
@@ -203,7 +203,7 @@ namespace TalviNex
                 this.FrmLauncer_btnExRendaLio.SetAppPath(GetAppPath(LauncherConfig.AppConfig.App3));
 
                 this.appButtonExs.Add(this.FrmLauncer_btnExRendaLio);
-                useNumCount++;
+                appButtonCount++;
 
                 offsetX += offsetXStep;
             }
@@ -218,7 +218,7 @@ namespace TalviNex
                 this.FrmLauncer_btnExScanNStitch.SetAppPath(GetAppPath(LauncherConfig.AppConfig.App4));
 
                 this.appButtonExs.Add(this.FrmLauncer_btnExScanNStitch);
-                useNumCount++;
+                appButtonCount++;
 
                 offsetX += offsetXStep;
             }
@@ -233,7 +233,7 @@ namespace TalviNex
                 this.FrmLauncer_btnExScanNOCR.SetAppPath(GetAppPath(LauncherConfig.AppConfig.App5));
 
                 this.appButtonExs.Add(this.FrmLauncer_btnExScanNOCR);
-                useNumCount++;
+                appButtonCount++;
 
                 offsetX += offsetXStep;
             }
@@ -244,7 +244,7 @@ namespace TalviNex
 
             // One background per button count. Five buttons (the default case) use the full
             // FormBg.
-            switch (useNumCount)
+            switch (appButtonCount)
             {
                 case 0:
                     this.BackgroundImage = Properties.Resources.FormBg_0;
@@ -371,13 +371,13 @@ namespace TalviNex
                     item.Enabled = false;
                 }
 
-                var lan = LauncherConfig.AppConfig.StartLanguage;
+                var previousLanguage = LauncherConfig.AppConfig.StartLanguage;
 
                 if (new FrmLauncherSetting().ShowDialog(this) == DialogResult.OK)
                 {
                     // The language is only reapplied when the dialog returns OK and the language
                     // actually changed.
-                    if (lan != LauncherConfig.AppConfig.StartLanguage)
+                    if (previousLanguage != LauncherConfig.AppConfig.StartLanguage)
                     {
                         AppGlobalVariable.Language.ChangeLanguage(LauncherConfig.AppConfig.StartLanguage, null);
                         this.SetLanguageText();
