@@ -90,7 +90,7 @@ namespace TalviNex
             UnLockApp();
 		}
 
-        private static unsafe  void DoStartup(string [] args)
+        private static void DoStartup(string [] args)
         {
             Application.EnableVisualStyles();
             Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(Application_ThreadException);
