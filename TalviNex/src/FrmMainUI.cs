@@ -494,7 +494,7 @@ namespace TalviNex
             }
 
             this.lblCurrentApp.Text = string.Empty;
-            this.IsRunning = false; ;
+            this.IsRunning = false;
             this.AppPath = null;
 
             this.ShowFrm();
