@@ -30,10 +30,10 @@ namespace OCRDirect
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMainUI));
-            this.btnExMin = new RendaLio.Controls.ButtomEx();
-            this.btnExSetting = new RendaLio.Controls.ButtomEx();
-            this.FrmMainUI_btnExStart = new RendaLio.Controls.ButtomEx();
-            this.btnExClose = new RendaLio.Controls.ButtomEx();
+            this.btnExMin = new RendaLio.Controls.ButtonEx();
+            this.btnExSetting = new RendaLio.Controls.ButtonEx();
+            this.FrmMainUI_btnExStart = new RendaLio.Controls.ButtonEx();
+            this.btnExClose = new RendaLio.Controls.ButtonEx();
             this.bgWorkScan = new System.ComponentModel.BackgroundWorker();
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
             this.lblMessage = new System.Windows.Forms.Label();
@@ -179,11 +179,11 @@ namespace OCRDirect
 
         #endregion
 
-        private RendaLio.Controls.ButtomEx btnExMin;
-        private RendaLio.Controls.ButtomEx btnExSetting;
+        private RendaLio.Controls.ButtonEx btnExMin;
+        private RendaLio.Controls.ButtonEx btnExSetting;
 
-        private RendaLio.Controls.ButtomEx FrmMainUI_btnExStart;
-        private RendaLio.Controls.ButtomEx btnExClose;
+        private RendaLio.Controls.ButtonEx FrmMainUI_btnExStart;
+        private RendaLio.Controls.ButtonEx btnExClose;
         private System.ComponentModel.BackgroundWorker bgWorkScan;
         private System.Windows.Forms.ProgressBar progressBar1;
         private System.Windows.Forms.Label lblMessage;

@@ -33,10 +33,10 @@ namespace PictureDirect
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMainUI));
-            this.btnExMin = new RendaLio.Controls.ButtomEx();
-            this.btnExSetting = new RendaLio.Controls.ButtomEx();
-            this.FrmMainUI_btnExStart = new RendaLio.Controls.ButtomEx();
-            this.btnExClose = new RendaLio.Controls.ButtomEx();
+            this.btnExMin = new RendaLio.Controls.ButtonEx();
+            this.btnExSetting = new RendaLio.Controls.ButtonEx();
+            this.FrmMainUI_btnExStart = new RendaLio.Controls.ButtonEx();
+            this.btnExClose = new RendaLio.Controls.ButtonEx();
             this.bgWorkScan = new System.ComponentModel.BackgroundWorker();
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
             this.lblMessage = new System.Windows.Forms.Label();
@@ -154,10 +154,10 @@ namespace PictureDirect
 
         #endregion
 
-        private ButtomEx btnExMin;
-        private ButtomEx btnExSetting;
-        private ButtomEx FrmMainUI_btnExStart;
-        private ButtomEx btnExClose;
+        private ButtonEx btnExMin;
+        private ButtonEx btnExSetting;
+        private ButtonEx FrmMainUI_btnExStart;
+        private ButtonEx btnExClose;
         private System.ComponentModel.BackgroundWorker bgWorkScan;
         private System.Windows.Forms.ProgressBar progressBar1;
         private System.Windows.Forms.Label lblMessage;

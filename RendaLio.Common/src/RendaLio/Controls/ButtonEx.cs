@@ -9,19 +9,19 @@ namespace RendaLio.Controls
     /// Image-based button that swaps its background between a default and a pushed image according
     /// to Pushed.
     /// </summary>
-    public class ButtomEx : CtrBase
+    public class ButtonEx : CtrBase
     {
         private System.ComponentModel.IContainer components = null;
         private bool pushed = false;
         private Image pushedBackgroupImage;
         private Image defaultlBackgroupImage;
 
-        public ButtomEx()
+        public ButtonEx()
         {
             this.InitializeComponent();
         }
 
-        private void ButtomEx_Load(object sender, EventArgs e)
+        private void ButtonEx_Load(object sender, EventArgs e)
         {
         }
 
@@ -39,16 +39,16 @@ namespace RendaLio.Controls
         {
             this.SuspendLayout();
             // 
-            // ButtomEx
+            // ButtonEx
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.Transparent;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.DoubleBuffered = true;
             this.Margin = new System.Windows.Forms.Padding(0);
-            this.Name = "ButtomEx";
+            this.Name = "ButtonEx";
             this.Size = new System.Drawing.Size(45, 45);
-            this.Load += new System.EventHandler(this.ButtomEx_Load);
+            this.Load += new System.EventHandler(this.ButtonEx_Load);
             this.ResumeLayout(false);
 
         }
