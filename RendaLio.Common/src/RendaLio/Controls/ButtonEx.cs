@@ -13,8 +13,8 @@ namespace RendaLio.Controls
     {
         private System.ComponentModel.IContainer components = null;
         private bool pushed = false;
-        private Image pushedBackgroupImage;
-        private Image defaultlBackgroupImage;
+        private Image pushedBackgroundImage;
+        private Image defaultBackgroundImage;
 
         public ButtonEx()
         {
@@ -75,11 +75,11 @@ namespace RendaLio.Controls
         {
             get
             {
-                return this.pushedBackgroupImage;
+                return this.pushedBackgroundImage;
             }
             set
             {
-                this.pushedBackgroupImage = value;
+                this.pushedBackgroundImage = value;
             }
         }
 
@@ -87,11 +87,11 @@ namespace RendaLio.Controls
         {
             get
             {
-                return this.defaultlBackgroupImage;
+                return this.defaultBackgroundImage;
             }
             set
             {
-                this.defaultlBackgroupImage = value;
+                this.defaultBackgroundImage = value;
                 // The default image is shown straight away only if no background is set yet, so a
                 // pushed image already showing stays.
                 if (BackgroundImage == null)
@@ -114,11 +114,11 @@ namespace RendaLio.Controls
                 this.pushed = value;
                 if (this.pushed)
                 {
-                    this.BackgroundImage = pushedBackgroupImage;
+                    this.BackgroundImage = pushedBackgroundImage;
                 }
                 else
                 {
-                    this.BackgroundImage = defaultlBackgroupImage;
+                    this.BackgroundImage = defaultBackgroundImage;
                 }
             }
         }
