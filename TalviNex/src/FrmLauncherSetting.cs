@@ -64,7 +64,7 @@ namespace TalviNex
         {
             // The settings change only when the OCR language check passes. Otherwise the dialog
             // stays open and the app config keeps its values.
-            bool hasSetLanguage = RendaLio.Controls.CtrABBYYSetting.chechLanguage(ctrABBYYSetting1.ABBYYSetting.SelectedLanguages);
+            bool hasSetLanguage = RendaLio.Controls.CtrABBYYSetting.CheckLanguage(ctrABBYYSetting1.ABBYYSetting.SelectedLanguages);
             if (hasSetLanguage)
             {
                 RendaLio.DAL.AppConfigDataAccess.AppConfig.ABBYYSetting = ctrABBYYSetting1.ABBYYSetting;

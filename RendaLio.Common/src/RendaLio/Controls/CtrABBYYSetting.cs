@@ -117,7 +117,7 @@ namespace RendaLio.Controls
         /// Arabic or Vietnamese may only be picked alone. With two or more languages, the first
         /// match shows a message and returns false. A single language or an empty array passes.
         /// </summary>
-        public static bool chechLanguage(string[] _selectedLanguages)
+        public static bool CheckLanguage(string[] _selectedLanguages)
         {
             if (_selectedLanguages.Length > 1)
             {

@@ -59,7 +59,7 @@ namespace RendaLio.Controls
         private void Frm_BtnSave_Click(object sender, EventArgs e)
         {
             // A failed check leaves AppConfig as it was and the dialog open.
-            bool flag = CtrABBYYSetting.chechLanguage(this.ctrABBYYSetting1.ABBYYSetting.SelectedLanguages);
+            bool flag = CtrABBYYSetting.CheckLanguage(this.ctrABBYYSetting1.ABBYYSetting.SelectedLanguages);
             if (flag) { } else { return; }
             // With no selected item (the stored language is not offered) the language stays.
             if (this.cmbSystemLanguage.SelectedValue != null)

@@ -93,7 +93,7 @@ namespace RendaLio.Controls
         private void Frm_BtnSave_Click(object sender, EventArgs e)
         {
             //Language Combination validate
-            if (!CtrABBYYSetting.chechLanguage(this.ctrABBYYSetting1.ABBYYSetting.SelectedLanguages))
+            if (!CtrABBYYSetting.CheckLanguage(this.ctrABBYYSetting1.ABBYYSetting.SelectedLanguages))
             {
                 return;
             }
