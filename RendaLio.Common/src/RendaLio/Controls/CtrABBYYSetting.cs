@@ -38,7 +38,7 @@ namespace RendaLio.Controls
             	checkedListBox1.Items.Add(item);
             }
         }
-        private void FrmScanSetting_Load(object sender, EventArgs e)
+        private void CtrABBYYSetting_Load(object sender, EventArgs e)
         {
            
         }
@@ -199,7 +199,7 @@ namespace RendaLio.Controls
         	this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         	this.Name = "CtrABBYYSetting";
         	this.Size = new System.Drawing.Size(318, 250);
-        	this.Load += new System.EventHandler(this.FrmScanSetting_Load);
+        	this.Load += new System.EventHandler(this.CtrABBYYSetting_Load);
         	this.CtrABBYY_gbox_Lanugage.ResumeLayout(false);
         	this.ResumeLayout(false);
         }

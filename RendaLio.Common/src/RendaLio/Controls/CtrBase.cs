@@ -14,10 +14,10 @@ namespace RendaLio.Controls
         {
             InitializeComponent();
 
-            this.Load += new EventHandler(FrmBase_Load);
+            this.Load += new EventHandler(CtrBase_Load);
         }
 
-        private void FrmBase_Load(object sender, EventArgs e)
+        private void CtrBase_Load(object sender, EventArgs e)
         {
         }
 

@@ -153,7 +153,7 @@ namespace RendaLio.Controls
             this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Name = "CtrScanSetting";
             this.Size = new System.Drawing.Size(286, 167);
-            this.Load += new System.EventHandler(this.FrmScanSetting_Load);
+            this.Load += new System.EventHandler(this.CtrScanSetting_Load);
             this.CtrScanSetting_gboxLeftRight.ResumeLayout(false);
             this.CtrScanSetting_gboxLeftRight.PerformLayout();
             this.CtrScanSetting_gbox_Dpi.ResumeLayout(false);

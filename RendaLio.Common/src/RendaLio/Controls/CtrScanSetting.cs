@@ -13,7 +13,7 @@ namespace RendaLio.Controls
             InitializeComponent();
         }
 
-        private void FrmScanSetting_Load(object sender, EventArgs e)
+        private void CtrScanSetting_Load(object sender, EventArgs e)
         {
             
         }

@@ -55,7 +55,7 @@ namespace RendaLio.Controls
             this.Padding = new System.Windows.Forms.Padding(0, 0, 0, 60);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "";
-            this.Load += new System.EventHandler(this.FrmScanSetting_Load);
+            this.Load += new System.EventHandler(this.FrmMsgBox_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -30,7 +30,7 @@ namespace RendaLio.Controls
             this.ShowDialog(owner);
         }
 
-        private void FrmScanSetting_Load(object sender, EventArgs e)
+        private void FrmMsgBox_Load(object sender, EventArgs e)
         {
             
         }

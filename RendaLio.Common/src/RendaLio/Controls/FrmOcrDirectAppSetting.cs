@@ -25,7 +25,7 @@ namespace RendaLio.Controls
             this.ctrScanSetting1.HideColorOption(isShow);
         }
 
-        private void FrmScanSetting_Load(object sender, EventArgs e)
+        private void FrmOcrDirectAppSetting_Load(object sender, EventArgs e)
         {
             IList<TextValueEntity> systemLanguages = new List<TextValueEntity>();
             for (int index = 0; index < AppConfigEntity.AllSystemLanguages.Length; index++)

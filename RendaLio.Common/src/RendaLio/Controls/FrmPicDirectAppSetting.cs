@@ -16,7 +16,7 @@ namespace RendaLio.Controls
             InitializeComponent();
         }
 
-        private void FrmScanSetting_Load(object sender, EventArgs e)
+        private void FrmPicDirectAppSetting_Load(object sender, EventArgs e)
         {
             IList<TextValueEntity> systemLanguages = new List<TextValueEntity>();
             for (int index = 0; index < AppConfigEntity.AllSystemLanguages.Length; index++)

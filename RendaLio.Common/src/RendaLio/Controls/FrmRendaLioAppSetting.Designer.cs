@@ -144,7 +144,7 @@ namespace RendaLio.Controls
             this.Name = "FrmRendaLioAppSetting";
             this.Padding = new System.Windows.Forms.Padding(0, 0, 0, 60);
             this.Text = "系统设置";
-            this.Load += new System.EventHandler(this.FrmScanSetting_Load);
+            this.Load += new System.EventHandler(this.FrmRendaLioAppSetting_Load);
             this.tabControl1.ResumeLayout(false);
             this.FrmAutoAppSetting_tabPage_General.ResumeLayout(false);
             this.FrmAppSetting_tabPage_Scan.ResumeLayout(false);

@@ -14,7 +14,7 @@ namespace RendaLio.Controls
             InitializeComponent();
         }
 
-        private void FrmScanSetting_Load(object sender, EventArgs e)
+        private void FrmRendaLioAppSetting_Load(object sender, EventArgs e)
         {
             IList<TextValueEntity> list = new List<TextValueEntity>();
             // Each configured language name must be a culture name CultureInfo accepts, or its

@@ -36,7 +36,7 @@ namespace RendaLio.Controls
         {
             this.InitializeComponent();
         }
-        private void FrmScanSetting_Load(object sender, EventArgs e)
+        private void FrmScannOcrAppSetting_Load(object sender, EventArgs e)
         {
             IList<TextValueEntity> systemLanuages = new List<TextValueEntity>();
             for (int i = 0; i < AppConfigEntity.AllSystemLanguages.Length; i++)
@@ -349,7 +349,7 @@ namespace RendaLio.Controls
         	this.Name = "FrmScannOcrAppSetting";
         	this.Padding = new System.Windows.Forms.Padding(0, 0, 0, 60);
         	this.Text = "系统设置";
-        	this.Load += new System.EventHandler(this.FrmScanSetting_Load);
+        	this.Load += new System.EventHandler(this.FrmScannOcrAppSetting_Load);
         	this.tabControl1.ResumeLayout(false);
         	this.FrmAutoAppSetting_tabPage_General.ResumeLayout(false);
         	this.FrmManualAppSetting_tabPage_Scan.ResumeLayout(false);
