@@ -21,7 +21,7 @@ namespace RendaLio.Controls
         /// <summary>
         /// 唯颜色设置
         /// </summary>
-        public void HideColorOption(bool isShow)
+        public void ShowColorOption(bool isShow)
         {
             this.CtrScanSetting_rbtnColor.Visible = isShow;
         }

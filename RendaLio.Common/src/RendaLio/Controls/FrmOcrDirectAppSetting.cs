@@ -17,12 +17,12 @@ namespace RendaLio.Controls
         }
 
         /// <summary>
-        /// isShow is passed straight to HideColorOption on the scan settings control.
+        /// isShow is passed straight to ShowColorOption on the scan settings control.
         /// </summary>
         public FrmOcrDirectAppSetting(bool isShow)
             : this()
         {
-            this.ctrScanSetting1.HideColorOption(isShow);
+            this.ctrScanSetting1.ShowColorOption(isShow);
         }
 
         private void FrmOcrDirectAppSetting_Load(object sender, EventArgs e)
