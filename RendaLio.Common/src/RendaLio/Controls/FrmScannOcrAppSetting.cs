@@ -38,7 +38,7 @@ namespace RendaLio.Controls
         }
         private void FrmScannOcrAppSetting_Load(object sender, EventArgs e)
         {
-            IList<TextValueEntity> systemLanuages = new List<TextValueEntity>();
+            IList<TextValueEntity> systemLanguages = new List<TextValueEntity>();
             for (int i = 0; i < AppConfigEntity.AllSystemLanguages.Length; i++)
             {
                 string language = AppConfigEntity.AllSystemLanguages[i];
@@ -46,10 +46,10 @@ namespace RendaLio.Controls
              	TextValueEntity entity=new TextValueEntity();
             	entity.Value=language;
             	entity.Text=nativeName;
-            	systemLanuages.Add(entity);
+            	systemLanguages.Add(entity);
             }
 
-            this.cmbSystemLanguage.DataSource = systemLanuages;
+            this.cmbSystemLanguage.DataSource = systemLanguages;
         	this.cmbSystemLanguage.DisplayMember = "Text";
             this.cmbSystemLanguage.ValueMember = "Value";
             this.cmbSystemLanguage.SelectedValue = AppConfigDataAccess.AppConfig.StartLanguage;
