@@ -51,14 +51,14 @@ namespace RendaLio.Controls
         {
             get
             {
-                ABBYYSettingEntity selectedLanguages = new ABBYYSettingEntity();
-                selectedLanguages.SelectedLanguages = new string[this.checkedListBox1.CheckedItems.Count];
+                ABBYYSettingEntity setting = new ABBYYSettingEntity();
+                setting.SelectedLanguages = new string[this.checkedListBox1.CheckedItems.Count];
                 for (int i = 0; i < this.checkedListBox1.CheckedItems.Count; i++)
                 {
                     TextValueEntity item = this.checkedListBox1.CheckedItems[i] as TextValueEntity;
-                    selectedLanguages.SelectedLanguages[i] = item.Value;
+                    setting.SelectedLanguages[i] = item.Value;
                 }
-                return selectedLanguages;
+                return setting;
             }
             set
             {
