@@ -9,19 +9,19 @@ namespace RendaLio.Controls
 {
     public partial class ImageCanvas : CtrBase
     {
-        Point pot;
+        Point lastPoint;
         /// <summary>
         /// Pre-crop images, newest on top. Only cropping pushes here; rotating and mirroring are not
         /// recorded.
         /// </summary>
-        Stack<Bitmap> unDoBitmap = new Stack<Bitmap>();
+        Stack<Bitmap> undoBitmaps = new Stack<Bitmap>();
         public Image Image
         {
             get { return picImage.Image; }
             set { 
                 // Saved copies belong to the previous image, so a new image starts with an empty
                 // undo history.
-                while (unDoBitmap.Count > 0) unDoBitmap.Pop().Dispose();
+                while (undoBitmaps.Count > 0) undoBitmaps.Pop().Dispose();
                 picImage.Image = value;
                 SetButtonResolveState();
             }
@@ -239,12 +239,12 @@ namespace RendaLio.Controls
             int bottom = area.Bottom;
             switch (index)
             {
-                // Moving keeps the size and shifts by the change since the last event, so pot must
-                // be updated every time.
+                // Moving keeps the size and shifts by the change since the last event, so
+                // lastPoint must be updated every time.
                 case 0:
-                    area.X += point.X - pot.X;
-                    area.Y += point.Y - pot.Y;
-                    pot = point;
+                    area.X += point.X - lastPoint.X;
+                    area.Y += point.Y - lastPoint.Y;
+                    lastPoint = point;
                     return;
                 case 1:
                     left = point.X;
@@ -275,7 +275,7 @@ namespace RendaLio.Controls
                     left = point.X;
                     break;
             }
-            pot = point;
+            lastPoint = point;
             area.X = left;
             area.Y = top;
             area.Width = right - left;
@@ -295,7 +295,7 @@ namespace RendaLio.Controls
                 area = Rectangle.Empty;
                 area.Location = new Point(e.X, e.Y);
             }
-            pot = new Point(e.X, e.Y);
+            lastPoint = new Point(e.X, e.Y);
             index = GetSelectedHandle(new Point(e.X, e.Y));
             SetCursor();
         }
@@ -400,20 +400,20 @@ namespace RendaLio.Controls
                     Rectangle rectangle = new Rectangle((picImage.ClientSize.Width - shown.Width) / 2, (picImage.ClientSize.Height - shown.Height) / 2, shown.Width, shown.Height);
                     // Scale factors from screen pixels to image pixels. Example: a 1000x500 image
                     // shown at Y 50 as 500x250 gives 2 and 2.
-                    float width = (float)picImage.Image.Width / (float)rectangle.Width;
-                    float height = (float)picImage.Image.Height / (float)rectangle.Height;
+                    float scaleX = (float)picImage.Image.Width / (float)rectangle.Width;
+                    float scaleY = (float)picImage.Image.Height / (float)rectangle.Height;
                     // Intersection drops any part of the selection over the letterbox margin.
                     // Example: area (100,100,200,100) becomes source (200,100,400,200).
                     RectangleF rectangleF = (RectangleF)Rectangle.Intersect(rectangle, area);
-                    rectangleF.X = (rectangleF.X - rectangle.X) * width;
-                    rectangleF.Y = (rectangleF.Y - rectangle.Y) * height;
-                    rectangleF.Width = rectangleF.Width * width;
-                    rectangleF.Height = rectangleF.Height * height;
+                    rectangleF.X = (rectangleF.X - rectangle.X) * scaleX;
+                    rectangleF.Y = (rectangleF.Y - rectangle.Y) * scaleY;
+                    rectangleF.Width = rectangleF.Width * scaleX;
+                    rectangleF.Height = rectangleF.Height * scaleY;
                     // The full image is kept before it is replaced, so undo restores it exactly. A
                     // selection with no image pixels in it (a plain click) crops nothing.
                     if (!rectangleF.IsEmpty)
                     {
-                        unDoBitmap.Push((Bitmap)this.picImage.Image);
+                        undoBitmaps.Push((Bitmap)this.picImage.Image);
                         SetButtonResolveState();
                         this.picImage.Image = (Image)((Bitmap)this.picImage.Image).Clone(rectangleF, PixelFormat.Format24bppRgb);
                     }
@@ -431,7 +431,7 @@ namespace RendaLio.Controls
             if (picImage.Image != null)
             {
                 this.CtrImageCanvas_openToolStripButton.Enabled = true;
-                this.CtrImageCanvas_tsbtnResolve.Enabled = unDoBitmap.Count > 0;
+                this.CtrImageCanvas_tsbtnResolve.Enabled = undoBitmaps.Count > 0;
                 this.CtrImageCanvas_tsbtnRotateLeft.Enabled = true;
                 this.CtrImageCanvas_tsbtnRotateRight.Enabled = true;
                 this.CtrImageCanvas_toolStripButton_FlitX.Enabled = true;
@@ -453,10 +453,10 @@ namespace RendaLio.Controls
 
         private void tsbtnResolve_Click(object sender, EventArgs e)
         {
-            if (unDoBitmap.Count > 0)
+            if (undoBitmaps.Count > 0)
             {
                 Image cropped = picImage.Image;
-                picImage.Image = unDoBitmap.Pop();
+                picImage.Image = undoBitmaps.Pop();
                 cropped.Dispose();
                 picImage.Invalidate();
             }
