@@ -400,11 +400,11 @@ namespace RendaLio.Controls
                     Rectangle rectangle = new Rectangle((picImage.ClientSize.Width - shown.Width) / 2, (picImage.ClientSize.Height - shown.Height) / 2, shown.Width, shown.Height);
                     // Scale factors from screen pixels to image pixels. Example: a 1000x500 image
                     // shown at Y 50 as 500x250 gives 2 and 2.
-                    float scaleX = (float)picImage.Image.Width / (float)rectangle.Width;
-                    float scaleY = (float)picImage.Image.Height / (float)rectangle.Height;
+                    float scaleX = (float)picImage.Image.Width / rectangle.Width;
+                    float scaleY = (float)picImage.Image.Height / rectangle.Height;
                     // Intersection drops any part of the selection over the letterbox margin.
                     // Example: area (100,100,200,100) becomes source (200,100,400,200).
-                    RectangleF rectangleF = (RectangleF)Rectangle.Intersect(rectangle, area);
+                    RectangleF rectangleF = Rectangle.Intersect(rectangle, area);
                     rectangleF.X = (rectangleF.X - rectangle.X) * scaleX;
                     rectangleF.Y = (rectangleF.Y - rectangle.Y) * scaleY;
                     rectangleF.Width = rectangleF.Width * scaleX;
@@ -415,7 +415,7 @@ namespace RendaLio.Controls
                     {
                         undoBitmaps.Push((Bitmap)this.picImage.Image);
                         SetButtonResolveState();
-                        this.picImage.Image = (Image)((Bitmap)this.picImage.Image).Clone(rectangleF, PixelFormat.Format24bppRgb);
+                        this.picImage.Image = ((Bitmap)this.picImage.Image).Clone(rectangleF, PixelFormat.Format24bppRgb);
                     }
                     area = Rectangle.Empty;
                 }
