@@ -59,8 +59,7 @@ namespace RendaLio.Controls
         private void Frm_BtnSave_Click(object sender, EventArgs e)
         {
             // A failed check leaves AppConfig as it was and the dialog open.
-            bool flag = CtrABBYYSetting.CheckLanguage(this.ctrABBYYSetting1.ABBYYSetting.SelectedLanguages);
-            if (flag) { } else { return; }
+            if (!CtrABBYYSetting.CheckLanguage(this.ctrABBYYSetting1.ABBYYSetting.SelectedLanguages)) return;
             // With no selected item (the stored language is not offered) the language stays.
             if (this.cmbSystemLanguage.SelectedValue != null)
                 AppConfigDataAccess.AppConfig.StartLanguage = this.cmbSystemLanguage.SelectedValue.ToString();
