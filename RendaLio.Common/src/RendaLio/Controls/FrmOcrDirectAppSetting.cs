@@ -73,7 +73,7 @@ namespace RendaLio.Controls
             AppGlobalVariable.UsbScan.RunCommand(AppConfigDataAccess.AppConfig.OcrDirectScanSetting.ScanColor == 1 ? MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_COLOR : MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GRAY);
             // ScanDpi 1 selects 200 dpi; any other value, including 0, selects 300 dpi.
             AppGlobalVariable.UsbScan.RunCommand(AppConfigDataAccess.AppConfig.OcrDirectScanSetting.ScanDpi == 1 ? MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_LOW : MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_HIGH);
-            AppGlobalVariable.LeftRightScan = AppConfigDataAccess.AppConfig.OcrDirectScanSetting.ScanDirection == 1 ? true : false;
+            AppGlobalVariable.LeftRightScan = AppConfigDataAccess.AppConfig.OcrDirectScanSetting.ScanDirection == 1;
 
             DialogResult = DialogResult.OK;
             this.Close();

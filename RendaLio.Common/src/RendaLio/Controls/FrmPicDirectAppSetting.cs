@@ -58,7 +58,7 @@ namespace RendaLio.Controls
             AppGlobalVariable.UsbScan.RunCommand(AppConfigDataAccess.AppConfig.PicDirectScanSetting.ScanColor == 1 ? MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_COLOR : MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_GRAY);
             AppGlobalVariable.UsbScan.RunCommand(AppConfigDataAccess.AppConfig.PicDirectScanSetting.ScanDpi == 1 ? MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_LOW : MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_HIGH);
             // LeftRightScan is true only when ScanDirection is exactly 1.
-            AppGlobalVariable.LeftRightScan = AppConfigDataAccess.AppConfig.PicDirectScanSetting.ScanDirection == 1 ? true : false;
+            AppGlobalVariable.LeftRightScan = AppConfigDataAccess.AppConfig.PicDirectScanSetting.ScanDirection == 1;
 
             DialogResult = DialogResult.OK;
             this.Close();
