@@ -129,7 +129,7 @@ namespace RendaLio.Controls
             // The configuration is saved before the scanner commands are sent.
             AppConfigDataAccess.Save();
 
-            // A ScanColor of 1 selects colour scanning; any other value selects binary.
+            // A ScanColor of 1 selects colour scanning; any other value selects grayscale.
             if (AppConfigDataAccess.AppConfig.ScanAndOcrScanSetting.ScanColor == 1)
                 AppGlobalVariable.UsbScan.RunCommand(MSDC_VENDOR_COMMAND_ENUM.MSDC_VENDOR_COMMAND_COLOR);
             else
