@@ -113,23 +113,23 @@ namespace RendaLio.Controls
             // Handle numbers run clockwise from the top-left corner (1) to the left middle (8).
             // Corners get diagonal cursors, edge middles straight ones, 0 (inside the area) the
             // move cursor, and -1 the default.
-            if ((index == 1) || (index == 5))
+            if ((selectedHandle == 1) || (selectedHandle == 5))
             {
                 cursor = Cursors.SizeNWSE;
             }
-            else if ((index == 2) || (index == 6))
+            else if ((selectedHandle == 2) || (selectedHandle == 6))
             {
                 cursor = Cursors.SizeNS;
             }
-            else if ((index == 3) || (index == 7))
+            else if ((selectedHandle == 3) || (selectedHandle == 7))
             {
                 cursor = Cursors.SizeNESW;
             }
-            else if ((index == 4) || (index == 8))
+            else if ((selectedHandle == 4) || (selectedHandle == 8))
             {
                 cursor = Cursors.SizeWE;
             }
-            else if (index == 0)
+            else if (selectedHandle == 0)
             {
                 cursor = Cursors.SizeAll;
             }
@@ -142,7 +142,7 @@ namespace RendaLio.Controls
         /// Hit test result: 1-8 is a handle, 0 is inside the area, -1 is outside. MouseDown,
         /// MouseUp and MouseMove without capture refresh it, and MoveHandleTo reads it.
         /// </summary>
-        private int index = -1;
+        private int selectedHandle = -1;
 
         private void picImage_Paint(object sender, PaintEventArgs e)
         {
@@ -237,7 +237,7 @@ namespace RendaLio.Controls
             int top = area.Top;
             int right = area.Right;
             int bottom = area.Bottom;
-            switch (index)
+            switch (selectedHandle)
             {
                 // Moving keeps the size and shifts by the change since the last event, so
                 // lastPoint must be updated every time.
@@ -290,13 +290,13 @@ namespace RendaLio.Controls
             {
                 area.Location = new Point(e.X, e.Y);
             }
-            else if (e.Button == MouseButtons.Left && index == -1)
+            else if (e.Button == MouseButtons.Left && selectedHandle == -1)
             {
                 area = Rectangle.Empty;
                 area.Location = new Point(e.X, e.Y);
             }
             lastPoint = new Point(e.X, e.Y);
-            index = GetSelectedHandle(new Point(e.X, e.Y));
+            selectedHandle = GetSelectedHandle(new Point(e.X, e.Y));
             SetCursor();
         }
 
@@ -339,7 +339,7 @@ namespace RendaLio.Controls
                     picImage.Invalidate();
                 }
             }
-            index = GetSelectedHandle(new Point(e.X, e.Y));
+            selectedHandle = GetSelectedHandle(new Point(e.X, e.Y));
             SetCursor();
         }
 
@@ -356,7 +356,7 @@ namespace RendaLio.Controls
                 }
                 else
                 {
-                    index = GetSelectedHandle(new Point(e.X, e.Y));
+                    selectedHandle = GetSelectedHandle(new Point(e.X, e.Y));
                     SetCursor();
                 }
             }
