@@ -49,17 +49,17 @@ namespace RendaLio.Controls
         public Bitmap LoadBitmap(string fileName)
         {
             Bitmap result = null;
-                using (Bitmap bitmap1 = (Bitmap)Image.FromFile(fileName))
+                using (Bitmap source = (Bitmap)Image.FromFile(fileName))
                 {
-                    result = new Bitmap(bitmap1.Width, bitmap1.Height, PixelFormat.Format24bppRgb);
-                    result.SetResolution(bitmap1.HorizontalResolution, bitmap1.VerticalResolution);
-                    using (Graphics graphics1 = Graphics.FromImage(result))
+                    result = new Bitmap(source.Width, source.Height, PixelFormat.Format24bppRgb);
+                    result.SetResolution(source.HorizontalResolution, source.VerticalResolution);
+                    using (Graphics graphics = Graphics.FromImage(result))
                     {
-                        graphics1.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                        graphics1.DrawImage(bitmap1,
-                            new Rectangle(0, 0, bitmap1.Width, bitmap1.Height), 0, 0, bitmap1.Width, bitmap1.Height, GraphicsUnit.Pixel);
+                        graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                        graphics.DrawImage(source,
+                            new Rectangle(0, 0, source.Width, source.Height), 0, 0, source.Width, source.Height, GraphicsUnit.Pixel);
                     }
-                    bitmap1.Dispose();
+                    source.Dispose();
                 }
             return result;
         }
@@ -397,25 +397,25 @@ namespace RendaLio.Controls
                     // (PictureBox's non-public ImageRectangle does not exist under Mono.)
                     float zoom = Math.Min((float)picImage.ClientSize.Width / picImage.Image.Width, (float)picImage.ClientSize.Height / picImage.Image.Height);
                     Size shown = new Size((int)(picImage.Image.Width * zoom), (int)(picImage.Image.Height * zoom));
-                    Rectangle rectangle = new Rectangle((picImage.ClientSize.Width - shown.Width) / 2, (picImage.ClientSize.Height - shown.Height) / 2, shown.Width, shown.Height);
+                    Rectangle imageRect = new Rectangle((picImage.ClientSize.Width - shown.Width) / 2, (picImage.ClientSize.Height - shown.Height) / 2, shown.Width, shown.Height);
                     // Scale factors from screen pixels to image pixels. Example: a 1000x500 image
                     // shown at Y 50 as 500x250 gives 2 and 2.
-                    float scaleX = (float)picImage.Image.Width / rectangle.Width;
-                    float scaleY = (float)picImage.Image.Height / rectangle.Height;
+                    float scaleX = (float)picImage.Image.Width / imageRect.Width;
+                    float scaleY = (float)picImage.Image.Height / imageRect.Height;
                     // Intersection drops any part of the selection over the letterbox margin.
                     // Example: area (100,100,200,100) becomes source (200,100,400,200).
-                    RectangleF rectangleF = Rectangle.Intersect(rectangle, area);
-                    rectangleF.X = (rectangleF.X - rectangle.X) * scaleX;
-                    rectangleF.Y = (rectangleF.Y - rectangle.Y) * scaleY;
-                    rectangleF.Width = rectangleF.Width * scaleX;
-                    rectangleF.Height = rectangleF.Height * scaleY;
+                    RectangleF sourceRect = Rectangle.Intersect(imageRect, area);
+                    sourceRect.X = (sourceRect.X - imageRect.X) * scaleX;
+                    sourceRect.Y = (sourceRect.Y - imageRect.Y) * scaleY;
+                    sourceRect.Width = sourceRect.Width * scaleX;
+                    sourceRect.Height = sourceRect.Height * scaleY;
                     // The full image is kept before it is replaced, so undo restores it exactly. A
                     // selection with no image pixels in it (a plain click) crops nothing.
-                    if (!rectangleF.IsEmpty)
+                    if (!sourceRect.IsEmpty)
                     {
                         undoBitmaps.Push((Bitmap)this.picImage.Image);
                         SetButtonResolveState();
-                        this.picImage.Image = ((Bitmap)this.picImage.Image).Clone(rectangleF, PixelFormat.Format24bppRgb);
+                        this.picImage.Image = ((Bitmap)this.picImage.Image).Clone(sourceRect, PixelFormat.Format24bppRgb);
                     }
                     area = Rectangle.Empty;
                 }
