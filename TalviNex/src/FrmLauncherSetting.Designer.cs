@@ -177,7 +177,7 @@ namespace TalviNex
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "系统设置";
-            this.Load += new System.EventHandler(this.FrmScanSetting_Load);
+            this.Load += new System.EventHandler(this.FrmLauncherSetting_Load);
             this.tabControl1.ResumeLayout(false);
             this.FrmAutoAppSetting_tabPage_General.ResumeLayout(false);
             this.FrmAutoAppSetting_tabPage_Scan.ResumeLayout(false);

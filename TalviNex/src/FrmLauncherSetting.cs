@@ -10,7 +10,7 @@ namespace TalviNex
             InitializeComponent();
         }
 
-        private void FrmScanSetting_Load(object sender, EventArgs e)
+        private void FrmLauncherSetting_Load(object sender, EventArgs e)
         {
             //扫描 选项暂时去掉
             tabControl1.TabPages.Remove(FrmAutoAppSetting_tabPage_Scan);
