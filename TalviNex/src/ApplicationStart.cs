@@ -14,7 +14,7 @@ namespace TalviNex
     /// Entry point: relaunches elevated when needed, allows one copy through a named mutex, then
     /// loads settings and the language before opening the main window.
     /// </summary>
-    public   abstract   class ApplicationStart
+    public abstract class ApplicationStart
 	{
         #region Thread communication methods
         private const string MutexKey = "UsbScanLauncher";
